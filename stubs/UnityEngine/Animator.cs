@@ -1,0 +1,272 @@
+// Stand-in for Unity's Animator: it keeps its parameters and current state, and plays no clip. The
+// clips' animation events are engine assets that are not here, so the host registers, for a parameter
+// value or a state, the method that the clip would call at its end, after how long, and the state the
+// animator is in then; state machine behaviours get OnStateEnter and OnStateExit on state changes.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object
+    {
+    }
+
+    public class ScriptableObject : Object
+    {
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
+
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
+
+        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string stateName;
+
+        public int shortNameHash
+        {
+            get { return Animator.StringToHash(stateName ?? string.Empty); }
+        }
+
+        public float normalizedTime { get; internal set; }
+        public float length { get; internal set; }
+
+        public bool IsName(string name)
+        {
+            return stateName == name || (stateName != null && stateName.EndsWith("." + name, StringComparison.Ordinal));
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        class ClipEvent
+        {
+            public string parameter;
+            public object value;
+            public float after;
+            public string method;
+            public string nextState;
+        }
+
+        static readonly Dictionary<int, string> hashNames = new Dictionary<int, string>();
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        readonly List<ClipEvent> clipEvents = new List<ClipEvent>();
+        readonly List<KeyValuePair<string, StateMachineBehaviour>> stateBehaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
+        string state = string.Empty;
+
+        public RuntimeAnimatorController runtimeAnimatorController;
+        public float speed = 1f;
+        public bool applyRootMotion;
+
+        public static int StringToHash(string name)
+        {
+            int hash = 17;
+            foreach (char c in name)
+            {
+                hash = hash * 31 + c;
+            }
+            hashNames[hash] = name;
+            return hash;
+        }
+
+        static string NameOf(int hash)
+        {
+            string name;
+            return hashNames.TryGetValue(hash, out name) ? name : hash.ToString();
+        }
+
+        /// <summary>Stand-in only: when parameter is set to value, after the given seconds the animator is in
+        /// nextState (when not null) and method (when not null) is sent to its object, as the clip's event would.</summary>
+        public void OnParameter(string parameter, object value, float after, string method, string nextState)
+        {
+            clipEvents.Add(new ClipEvent { parameter = parameter, value = value, after = after, method = method, nextState = nextState });
+        }
+
+        /// <summary>Stand-in only: the same for entering a state through Play or another event.</summary>
+        public void OnState(string stateName, float after, string method, string nextState)
+        {
+            OnParameter(null, stateName, after, method, nextState);
+        }
+
+        /// <summary>Stand-in only: a state machine behaviour on the named state.</summary>
+        public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
+        {
+            stateBehaviours.Add(new KeyValuePair<string, StateMachineBehaviour>(stateName, behaviour));
+        }
+
+        void Set(string name, object value)
+        {
+            parameters[name] = value;
+            Fire(name, value);
+        }
+
+        void Fire(string parameter, object value)
+        {
+            foreach (ClipEvent e in clipEvents.ToArray())
+            {
+                if (e.parameter == parameter && Equals(e.value, value))
+                {
+                    ClipEvent ev = e;
+                    Engine.After(this, ev.after, () =>
+                    {
+                        if (!isActiveAndEnabled)
+                        {
+                            return;
+                        }
+                        if (ev.nextState != null)
+                        {
+                            Play(ev.nextState);
+                        }
+                        if (ev.method != null)
+                        {
+                            gameObject.SendMessage(ev.method);
+                        }
+                    });
+                }
+            }
+        }
+
+        public void Play(string stateName)
+        {
+            Play(stateName, -1, 0f);
+        }
+
+        public void Play(string stateName, int layer)
+        {
+            Play(stateName, layer, 0f);
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            string previous = state;
+            state = stateName;
+            foreach (KeyValuePair<string, StateMachineBehaviour> b in stateBehaviours)
+            {
+                if (b.Key == previous && previous != stateName)
+                {
+                    b.Value.OnStateExit(this, new AnimatorStateInfo { stateName = previous }, 0);
+                }
+            }
+            foreach (KeyValuePair<string, StateMachineBehaviour> b in stateBehaviours)
+            {
+                if (b.Key == stateName)
+                {
+                    b.Value.OnStateEnter(this, new AnimatorStateInfo { stateName = stateName }, 0);
+                }
+            }
+            Fire(null, stateName);
+        }
+
+        public void Play(int stateNameHash)
+        {
+            Play(NameOf(stateNameHash));
+        }
+
+        public void Play(int stateNameHash, int layer)
+        {
+            Play(NameOf(stateNameHash));
+        }
+
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+            Play(NameOf(stateNameHash));
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo { stateName = state, normalizedTime = 1f, length = 1f };
+        }
+
+        public void SetTrigger(string name)
+        {
+            Set(name, true);
+        }
+
+        public void SetTrigger(int id)
+        {
+            SetTrigger(NameOf(id));
+        }
+
+        public void ResetTrigger(string name)
+        {
+            parameters[name] = false;
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            Set(name, value);
+        }
+
+        public void SetBool(int id, bool value)
+        {
+            Set(NameOf(id), value);
+        }
+
+        public void SetInteger(string name, int value)
+        {
+            Set(name, value);
+        }
+
+        public void SetInteger(int id, int value)
+        {
+            Set(NameOf(id), value);
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            Set(name, value);
+        }
+
+        public void SetFloat(int id, float value)
+        {
+            Set(NameOf(id), value);
+        }
+
+        object Get(string name)
+        {
+            object v;
+            return parameters.TryGetValue(name, out v) ? v : null;
+        }
+
+        public bool GetBool(string name)
+        {
+            return Get(name) is bool && (bool)Get(name);
+        }
+
+        public bool GetBool(int id)
+        {
+            return GetBool(NameOf(id));
+        }
+
+        public int GetInteger(string name)
+        {
+            return Get(name) is int ? (int)Get(name) : 0;
+        }
+
+        public int GetInteger(int id)
+        {
+            return GetInteger(NameOf(id));
+        }
+
+        public float GetFloat(string name)
+        {
+            return Get(name) is float ? (float)Get(name) : 0f;
+        }
+
+        public float GetFloat(int id)
+        {
+            return GetFloat(NameOf(id));
+        }
+    }
+}
