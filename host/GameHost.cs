@@ -120,7 +120,50 @@ namespace Host
         {
             StringBuilder text = new StringBuilder();
             text.AppendLine("scene: " + SceneManager.GetActiveScene().name);
+            foreach (TMPro.TextMeshPro label in UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshPro>())
+            {
+                AppendText(text, label.name, label.text);
+            }
+            foreach (UnityEngine.UI.Text label in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+            {
+                AppendText(text, label.name, label.text);
+            }
+            if (SceneManager.GetActiveScene().name != LoaderScene)
+            {
+                AppendState(text);
+            }
             return text.ToString();
+        }
+
+        static void AppendText(StringBuilder text, string name, string value)
+        {
+            if (!string.IsNullOrEmpty(value))
+            {
+                text.AppendLine("text " + name + ": " + value.Replace("\n", " / "));
+            }
+        }
+
+        /// <summary>The game's state: credits, bet, the symbols on the reels, free spins and level.</summary>
+        static void AppendState(StringBuilder text)
+        {
+            PersistentData data = GameDataManager.persData;
+            text.AppendLine("credits: " + GameDataManager.GetTotalCredit() + "  bet: " + data.CurentBet + " x " + data.NrOfLines
+                + " lines  free spins: " + data.FreeSpins + "  level: " + Singleton<ExperienceManager>.Instance.GetCurentLevelPerChosenScene()
+                + "  sound: " + (SoundManager.MUTE ? "off" : "on"));
+            GReelsController reels = UnityEngine.Object.FindObjectOfType<GReelsController>();
+            if (reels != null && reels.mReelsPayout.gameSymbolsID != null)
+            {
+                for (int row = 0; row < GReelsController.mNumberOfRows; row++)
+                {
+                    StringBuilder line = new StringBuilder("reels row " + (row + 1) + ":");
+                    foreach (GamesClasses.SymbolID[] reel in reels.mReelsPayout.gameSymbolsID)
+                    {
+                        line.Append(" " + reel[row]);
+                    }
+                    text.AppendLine(line.ToString());
+                }
+                text.AppendLine("last spin won: " + GamesClasses.ReelsPayout.getLastSpinWinAmount());
+            }
         }
     }
 }

@@ -1,35 +1,300 @@
 // The scenes of the game, built in code: the objects and components that the game's scripts use,
-// wired as the scene files would wire them.
+// wired as the scene files would wire them, and the prefabs they instantiate. Art and sound are
+// blank placeholders: sprites, audio sources and particle systems that only keep their state.
+using System;
+using GamesClasses;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static Host.Wiring;
 
 namespace Host
 {
     public static class Scenes
     {
+        public static readonly string[] SlotScenes = { "Sandy_beach_travel_1", "Sandy_beach_travel_2", "Sandy_beach_travel_3" };
+
         public static void Register()
         {
             SceneManager.RegisterScene(GameHost.LoaderScene, BuildLoader);
-            SceneManager.RegisterScene("Sandy_beach_travel_1", BuildSlot);
+            foreach (string slot in SlotScenes)
+            {
+                SceneManager.RegisterScene(slot, BuildSlot);
+            }
         }
 
-        static GameObject MainCamera()
+        static GameObject Camera(string name, string tag)
         {
-            GameObject camera = new GameObject("Main Camera", typeof(Camera));
-            camera.tag = "MainCamera";
+            GameObject camera = new GameObject(name, typeof(Camera));
+            camera.tag = tag;
             camera.transform.position = new Vector3(0f, 0f, -10f);
             return camera;
         }
 
         static void BuildLoader()
         {
-            MainCamera();
+            Camera("Main Camera", "MainCamera");
             new GameObject("MainSceneLoader", typeof(MainSceneLoader));
+        }
+
+        /// <summary>A button of the game: its script and the collider that the input part hits.</summary>
+        static T Button<T>(GameObject parent, string name, float x, float y) where T : GButton
+        {
+            T button = Add<T>(parent, name);
+            button.transform.position = new Vector3(x, y, 0f);
+            button.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1f);
+            return button;
+        }
+
+        static TextMeshPro Label(GameObject parent, string name)
+        {
+            return Add<TextMeshPro>(parent, name);
+        }
+
+        static Animator Animated(GameObject go)
+        {
+            Animator animator = go.AddComponent<Animator>();
+            animator.Play("Empty");
+            return animator;
         }
 
         static void BuildSlot()
         {
-            MainCamera();
+            Camera("Main Camera", "MainCamera");
+            Camera("PerspectiveCamera", "PerspectiveCamera");
+            new GameObject("Input", typeof(GButtonInput));
+            new GameObject("GameDataManager", typeof(GameDataManager));
+            new GameObject("SoundManager", typeof(SoundManager));
+            new GameObject("SceneManagerScript", typeof(SceneManagerScript));
+            BuildObjectPool();
+
+            GameObject mainMenu = BuildMainMenu();
+            GameObject gameScene = BuildGameScene();
+            BuildTransitions(mainMenu);
+            Fill(mainMenu);
+            Fill(gameScene);
+        }
+
+        static void BuildTransitions(GameObject mainMenu)
+        {
+            GameObject go = new GameObject("GameSceneTransitions");
+            Animator animator = Animated(go);
+            // The fade clips: fading out to a screen ends in ActivateObjects, which sets the state
+            // back to 0, where the fade is over.
+            animator.OnParameter("state", 2, 0.5f, "ActivateObjects", "FadeOut");
+            animator.OnParameter("state", 4, 0.5f, "ActivateObjects", "FadeOut");
+            animator.OnParameter("state", 1, 0f, null, "FadeIn");
+            animator.OnParameter("state", 0, 0f, null, "Empty");
+            GameSceneTransitions transitions = go.AddComponent<GameSceneTransitions>();
+            transitions.mainMenuObject = mainMenu;
+            Fill(go);
+        }
+
+        static GameObject BuildMainMenu()
+        {
+            GameObject menu = new GameObject("MainMenu");
+            MainMenuButtonSet buttonSet = menu.AddComponent<MainMenuButtonSet>();
+            LevelButtonMainMenu[] levels = new LevelButtonMainMenu[3];
+            for (int i = 0; i < 3; i++)
+            {
+                levels[i] = Button<LevelButtonMainMenu>(menu, "Level" + (i + 1) + "Button", -4f + 4f * i, 0f);
+                levels[i].mType = (LevelBtnTypes)i;
+            }
+            StopSoundsButtonMainMenu sound = Button<StopSoundsButtonMainMenu>(menu, "StopSoundsButtonMainMenu", 7f, 4f);
+            Add<SpriteRenderer>(sound.gameObject, "NormalStateBtn");
+            Add<SpriteRenderer>(sound.gameObject, "PressedStateBtn");
+            Set(sound, "NormalStateBtn", sound.transform.Find("NormalStateBtn").gameObject);
+            Set(sound, "PressedStateBtn", sound.transform.Find("PressedStateBtn").gameObject);
+            Set(sound, "SoundOn", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f)));
+            Set(sound, "SoundOff", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f)));
+            buttonSet.buttonSet_MainMenu = new GButton[] { levels[0], levels[1], levels[2], sound };
+            buttonSet.buttonSet_InAppPurchase = new GButton[0];
+            TotalCreditMainMenu credit = Add<TotalCreditMainMenu>(menu, "TotalCreditMainMenu");
+            credit.mDisplayedCreditTMP = Label(credit.gameObject, "TotalCredit");
+            return menu;
+        }
+
+        static GameObject BuildGameScene()
+        {
+            GameObject scene = new GameObject("GameScene");
+            scene.tag = "GameScene";
+
+            GameObject reelsObj = Child(scene, "Reels");
+            GReelsController reels = reelsObj.AddComponent<GReelsController>();
+            reels.mReelsPayout = new ReelsPayout();
+            reels.reels = new IG_Reel[5];
+            GameObject ground = Child(scene, "GroundColiderPlane");
+            ground.transform.position = new Vector3(0f, -3f, 0f);
+            reels.groundColiderPlane = ground;
+            FruitsGenerator generator = Add<FruitsGenerator>(scene, "FruitsGenerator");
+            generator.mSpawningCorner = Child(generator.gameObject, "SpawningCorner");
+            generator.mSpawningCorner.transform.position = new Vector3(-0.8f, -2.5f, 0f);
+            generator.falseCubesContainer = Child(generator.gameObject, "FalseCubes");
+            for (int i = 0; i < 5; i++)
+            {
+                IG_Reel reel = Add<IG_Reel>(reelsObj, "Reel" + (i + 1));
+                reel.reelID = i;
+                reel.symbolsColumn = Child(reel.gameObject, "Column");
+                for (int row = 0; row < 3; row++)
+                {
+                    GameObject cube = Instantiate(cubePrefab.gameObject, reel.symbolsColumn.transform);
+                    cube.transform.position = new Vector3(-0.8f + FruitsGenerator.cubeSize * i, -2.5f + FruitsGenerator.cubeSize * (2 - row), 0f);
+                }
+                reels.reels[i] = reel;
+            }
+            reels.mWinSymbolsAnimations = Add<WinSymbolsAnimations>(scene, "WinSymbolsAnimations");
+            reels.mWinSymbolsAnimations.mLinesColor = new Color[16];
+            reels.mWinSymbolsAnimations.mWinLineNumber = Add<WinLineNumber>(scene, "WinLineNumber");
+            reels.windScript = Add<WindEffects>(scene, "WindEffects");
+            reels.windScript.umbrelaLeft = Add<Umbrela>(reels.windScript.gameObject, "UmbrelaLeft");
+            reels.windScript.umbrelaRight = Add<Umbrela>(reels.windScript.gameObject, "UmbrelaRight");
+            reels.windScript.mKiteScript = Add<KiteScript>(reels.windScript.gameObject, "Kite");
+
+            GameObject buttons = Child(scene, "Buttons");
+            GameButtonSets buttonSets = buttons.AddComponent<GameButtonSets>();
+            SpinButton spin = Button<SpinButton>(buttons, "SpinButton", 6f, -4f);
+            Animated(spin.gameObject);
+            spin.girlObject = Child(buttons, "Girl");
+            Animated(spin.girlObject);
+            spin.pressTheSpinHelper = Add<HelperHand>(buttons, "PressTheSpinHelper");
+            Animated(spin.pressTheSpinHelper.gameObject);
+            spin.pressTheSpinHelper.gameObject.AddComponent<ParticleSystem>();
+            spin.spinLabelEnabled = Label(spin.gameObject, "SpinLabelEnabled");
+            spin.spinLabelPressed = Label(spin.gameObject, "SpinLabelPressed");
+            spin.spinLabelDisabled = Label(spin.gameObject, "SpinLabelDisabled");
+            PaysButton pays = Button<PaysButton>(buttons, "PaysButton", -6f, -4f);
+            Animated(pays.gameObject);
+            PlusMinusButton plus = Button<PlusMinusButton>(buttons, "BetPlusButton", 2f, -4f);
+            PlusMinusButton minus = Button<PlusMinusButton>(buttons, "BetMinusButton", 0f, -4f);
+            plus.mType = PlusMinusTyepe.betPlus;
+            minus.mType = PlusMinusTyepe.betMinus;
+            foreach (PlusMinusButton b in new[] { plus, minus })
+            {
+                Animated(b.gameObject);
+                Set(b, "mBtnPlus", plus.gameObject);
+                Set(b, "mBtnMinus", minus.gameObject);
+            }
+            MenuButton menuButton = Button<MenuButton>(buttons, "MenuButton", -7f, 4f);
+            Animated(menuButton.gameObject);
+            menuButton.menuLabel = Label(menuButton.gameObject, "MenuLabel").gameObject;
+            menuButton.doubleLabelText = Label(menuButton.gameObject, "DoubleLabel");
+            menuButton.collectLabelText = Label(menuButton.gameObject, "CollectLabel");
+            menuButton.doubleLabel = menuButton.doubleLabelText.gameObject;
+            menuButton.collectLabel = menuButton.collectLabelText.gameObject;
+            buttonSets.buttonSet_MainScreen = new GButton[] { spin, pays, plus, minus, menuButton };
+            buttonSets.buttonSet_Autoplay = new GButton[0];
+            buttonSets.buttonSet_Bonus = new GButton[0];
+            buttonSets.buttonSet_Double = new GButton[] { spin, menuButton };
+
+            PytablePanel paytable = BuildPaytable(scene);
+            buttonSets.buttonSet_Paytable = new GButton[]
+            {
+                paytable.nextPageButton.GetComponent<GButton>(), paytable.prevPageButton.GetComponent<GButton>(),
+                paytable.transform.Find("ClosePaytableButton").GetComponent<GButton>()
+            };
+
+            InfoMesagesController info = Add<InfoMesagesController>(scene, "InfoMesagesController");
+            info.mInfoLabel = Label(info.gameObject, "InfoLabel");
+
+            ExperienceBootleScale bottle = Add<ExperienceBootleScale>(scene, "ExperienceBootleScale");
+            Animated(bottle.gameObject);
+            bottle.juiceMaterial = new Material();
+            bottle.starFishFalling = Child(bottle.gameObject, "StarFishFalling", typeof(ParticleSystem));
+            bottle.starFishErruption = Child(bottle.gameObject, "StarFishErruption", typeof(ParticleSystem));
+
+            BigWinController bigWin = Add<BigWinController>(scene, "BigWinController");
+            bigWin.mMessageControllers = new HappyMessageController[3];
+            for (int i = 0; i < 3; i++)
+            {
+                bigWin.mMessageControllers[i] = Add<HappyMessageController>(bigWin.gameObject, "HappyMessage" + i);
+                Animated(bigWin.mMessageControllers[i].gameObject);
+            }
+            bigWin.expBootleScale = bottle;
+            bigWin.gameRate = Add<GameRate>(bigWin.gameObject, "GameRate");
+            bigWin.SoundsBigWinClips = new AudioClip[] { new AudioClip() };
+
+            GameObject popUps = Child(scene, "PopUps");
+            popUps.AddComponent<ModalaDialogController>();
+            OutOfCreditPopUp outOfCredit = Add<OutOfCreditPopUp>(popUps, "OutOfCreditPopUp");
+            outOfCredit.gameObject.AddComponent<CanvasGroup>();
+            Set(outOfCredit, "animator", Animated(outOfCredit.gameObject));
+            return scene;
+        }
+
+        static PytablePanel BuildPaytable(GameObject scene)
+        {
+            PytablePanel paytable = Add<PytablePanel>(scene, "Paytable");
+            Animator animator = Animated(paytable.gameObject);
+            // The show clip ends by showing the first page and going idle; the hide clip ends by
+            // deactivating the panel.
+            animator.OnParameter("state", 1, 0.5f, "ShowPaytablePage", "Show");
+            animator.OnParameter("state", 1, 0.5f, "PaytableIdleState", null);
+            animator.OnParameter("state", 2, 0.5f, "SetInactive", "Hide");
+            paytable.paytablePages = new GameObject[3];
+            for (int i = 0; i < paytable.paytablePages.Length; i++)
+            {
+                paytable.paytablePages[i] = Child(paytable.gameObject, "PaytablePage" + (i + 1));
+            }
+            paytable.nextPageButton = Button<NextButton>(paytable.gameObject, "NextButton", 6f, 0f).gameObject;
+            paytable.prevPageButton = Button<BackButton>(paytable.gameObject, "BackButton", -6f, 0f).gameObject;
+            Button<ClosePaytableButton>(paytable.gameObject, "ClosePaytableButton", 7.5f, 3f);
+            paytable.symbolMultipliers = new TextMeshPro[11];
+            for (int i = 0; i < paytable.symbolMultipliers.Length; i++)
+            {
+                paytable.symbolMultipliers[i] = Label(paytable.paytablePages[0], "Multipliers" + ((SymbolID)(i + 1)));
+            }
+            return paytable;
+        }
+
+        static IceCubeScript cubePrefab;
+
+        /// <summary>The pool's prefabs: the result cube, the decoy cube and the small explosion, and the
+        /// fruit of each symbol that a cube shows.</summary>
+        static void BuildObjectPool()
+        {
+            WinSymbol[] fruits = new WinSymbol[12];
+            for (int i = 0; i < fruits.Length; i++)
+            {
+                GameObject fruit = new GameObject("Fruit" + (SymbolID)(i + 1));
+                fruits[i] = fruit.AddComponent<WinSymbol>();
+                fruits[i].mSymbolID = (SymbolID)(i + 1);
+                GameObject visual = Child(fruit, "Visual", typeof(SpriteRenderer));
+                Animated(visual);
+                Engine.MakeAsset(fruit);
+            }
+            cubePrefab = Cube<IceCubeScript>("CubeFruitFalling", PoolableObjectsType.CubeFruitFalling, fruits);
+            IceCubeScript falseCube = Cube<FallingCubeFalse>("CubeFruitFallingFalse", PoolableObjectsType.CubeFruitFallingFalse, fruits);
+            GameObject explosion = new GameObject("SmallExplosionIceFruits", typeof(ParticleSystem));
+            PooledObject explosionPooled = explosion.AddComponent<PooledObject>();
+            explosionPooled.poolableObjectType = PoolableObjectsType.SmallExplosionIceFruits;
+            Engine.MakeAsset(explosion);
+
+            ObjectPool pool = new GameObject("ObjectPoolManager").AddComponent<ObjectPool>();
+            pool.objectPrefabs = new PooledObject[]
+            {
+                cubePrefab.GetComponent<PooledObject>(), falseCube.GetComponent<PooledObject>(), explosionPooled
+            };
+        }
+
+        static T Cube<T>(string name, PoolableObjectsType type, WinSymbol[] fruits) where T : IceCubeScript
+        {
+            GameObject cube = new GameObject(name, typeof(Rigidbody), typeof(BoxCollider));
+            cube.GetComponent<BoxCollider>().size = new Vector3(FruitsGenerator.cubeSize, FruitsGenerator.cubeSize, FruitsGenerator.cubeSize);
+            T script = cube.AddComponent<T>();
+            script.mWinSymbolsPrefabs = fruits;
+            script.mBrokenFace = Child(cube, "BrokenFace");
+            script.mCubeSprite = Add<SpriteRenderer>(cube, "CubeSprite");
+            PooledObject pooled = cube.AddComponent<PooledObject>();
+            pooled.poolableObjectType = type;
+            pooled.bufferAmount = 20;
+            Fill(cube);
+            Engine.MakeAsset(cube);
+            return script;
+        }
+
+        static GameObject Instantiate(GameObject original, Transform parent)
+        {
+            return UnityEngine.Object.Instantiate(original, parent);
         }
     }
 }

@@ -17,7 +17,7 @@ public class Bezier2 : MonoBehaviour
     /// Needs at least four points; it clears the finished flag but does not restart the timing, so
     /// ResetBezier is also needed for a new run.
     /// </summary>
-    public void SetControlPoints(Vector3[] contrpoints)
+    public void SetControlPoints(params Vector3[] contrpoints)
     {
         controlPoints = contrpoints;
         hasReachedFinalPos = false;

@@ -62,7 +62,7 @@ public class IGInterpolatorArray
     /// <summary>
     /// Builds a segment from its parts and appends it.
     /// </summary>
-    public void AddNewSegment(float startVal, float endVal, float duration, byte type)
+    public void AddNewSegment(float startVal, float endVal, float duration, byte type = IGInterpolator.LINEAR)
     {
         IGInterpolator newSeg = new IGInterpolator();
         newSeg.SetType(type);

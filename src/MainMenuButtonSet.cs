@@ -113,7 +113,7 @@ public class MainMenuButtonSet : MonoBehaviour {
     {
         // While a modal message is still showing, input stays off; HideModalAlert restores it
         // later.
-        if (Singleton<ModalaDialogController>.Instance.GetActiveMessage() == ModalMessage.NONE)
+        if (Singleton<ModalaDialogController>.Instance.GetActiveMessage() == ModalaDialogController.ModalType.None)
         {
             DisableAllButtonSets();
             SetButtonSet(true, buttonSetBeforePopUp);

@@ -12,7 +12,7 @@ public class PytablePanel : Singleton<PytablePanel>
 
 	int currentPage = 0;
 	
-	int[][] paytableMultipliers = new int[][]
+	public static int[][] paytableMultipliers = new int[][]
 	{
 		new int[]{ 0, 0, 0, 0, 0 },
 		new int[]{ 0, 10, 45, 170, 350 },

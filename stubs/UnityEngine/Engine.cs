@@ -499,7 +499,7 @@ namespace UnityEngine
                 {
                     invokes.Remove(entry);
                 }
-                if (!entry.owner.destroyed)
+                if (!entry.owner.destroyed && entry.owner.gameObject.activeInHierarchy)
                 {
                     Call(entry.owner, entry.method);
                 }

@@ -20,6 +20,12 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
+        public float pixelsPerUnit = 100f;
+
+        public Bounds bounds
+        {
+            get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); }
+        }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {

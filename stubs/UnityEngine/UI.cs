@@ -1,0 +1,68 @@
+// Stand-in for Unity's UI (UnityEngine.UI, RectTransform, CanvasGroup): components that keep their
+// text, colour and values; nothing is drawn.
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public class RectTransform : Transform
+    {
+        public Vector2 sizeDelta;
+        public Vector2 anchoredPosition;
+
+        /// <summary>The rectangle around the pivot (its centre), as large as sizeDelta.</summary>
+        public Rect rect
+        {
+            get { return new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y); }
+        }
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = string.Empty;
+        public int fontSize = 14;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        public UnityEvent onClick = new UnityEvent();
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public float value;
+        public float size;
+    }
+
+    public class ScrollRect : Behaviour
+    {
+        public UnityEvent<Vector2> onValueChanged = new UnityEvent<Vector2>();
+        public Vector2 normalizedPosition;
+        public RectTransform content;
+    }
+}
