@@ -193,6 +193,9 @@ namespace Host
                 paytable.transform.Find("ClosePaytableButton").GetComponent<GButton>()
             };
 
+            MessagePanel messagePanel = Add<MessagePanel>(scene, "MessagePanel");
+            Animated(messagePanel.gameObject);
+
             InfoMesagesController info = Add<InfoMesagesController>(scene, "InfoMesagesController");
             info.mInfoLabel = Label(info.gameObject, "InfoLabel");
 

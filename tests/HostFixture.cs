@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Host;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,8 +25,23 @@ namespace Tests
             Host.Start(PrefsFile, seed, "Tester");
         }
 
+        /// <summary>Starts the game, waits for the main menu and opens the first slot from it.</summary>
+        protected void OpenSlot(int seed = 1)
+        {
+            Start(seed);
+            Host.Wait(2f);
+            Assert.True(Host.Tap("Level1Button"));
+            Host.Wait(2f);
+        }
+
+        protected static GameObject Active(string name)
+        {
+            return GameObject.Find(name);
+        }
+
         public void Dispose()
         {
+            Engine.Reset();
             File.Delete(PrefsFile);
         }
     }

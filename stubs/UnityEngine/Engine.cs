@@ -691,7 +691,7 @@ namespace UnityEngine
 
         static GameObject CopyObjects(GameObject source, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name);
+            GameObject copy = source.transform is RectTransform ? new GameObject(source.name, typeof(RectTransform)) : new GameObject(source.name);
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.activeSelfField = source.activeSelfField;
@@ -728,6 +728,11 @@ namespace UnityEngine
                 b.localPosition = a.localPosition;
                 b.localRotation = a.localRotation;
                 b.localScale = a.localScale;
+                if (a is RectTransform)
+                {
+                    ((RectTransform)b).sizeDelta = ((RectTransform)a).sizeDelta;
+                    ((RectTransform)b).anchoredPosition = ((RectTransform)a).anchoredPosition;
+                }
                 return;
             }
             if (from is Behaviour)

@@ -28,12 +28,16 @@ namespace UnityEngine
         {
             this.name = name;
             tag = "Untagged";
-            ownTransform = new Transform();
+            // A RectTransform named among the components takes the place of the plain Transform.
+            ownTransform = Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
             Attach(ownTransform);
             Engine.Register(this);
             foreach (Type t in components)
             {
-                AddComponent(t);
+                if (t != typeof(RectTransform))
+                {
+                    AddComponent(t);
+                }
             }
         }
 

@@ -1,0 +1,42 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class BetTests : HostTest
+    {
+        [Fact]
+        public void TheBetButtonsMoveTheBetWithinItsLimitsAndSayWhyTheyRefuse()
+        {
+            OpenSlot();
+            PersistentData data = GameDataManager.persData;
+            Host.Tap("BetPlusButton");
+            Assert.Equal(11, data.CurentBet);
+
+            data.CurentBet = data.MaxBet;
+            Host.Tap("BetPlusButton");
+            Assert.Equal(data.MaxBet, data.CurentBet);
+            Assert.NotNull(Active("panelBetMaximumBet"));
+
+            data.CurentBet = BetLinesManager.Instance.GetMinBet();
+            Host.Tap("BetMinusButton");
+            Assert.Equal(1, data.CurentBet);
+            Assert.NotNull(Active("panelBetMimimumBet"));
+
+            data.FreeSpins = 2;
+            Host.Tap("BetPlusButton");
+            Assert.Equal(1, data.CurentBet);
+            Assert.NotNull(Active("panelCanotChangeBeInFreeSpinMode"));
+        }
+
+        [Fact]
+        public void ARaiseThatTheCreditsCouldNotPayIsRefused()
+        {
+            OpenSlot();
+            GameDataManager.persData.TotalCredit = 10 * 15 + 5;
+            Host.Tap("BetPlusButton");
+            Assert.Equal(10, GameDataManager.persData.CurentBet);
+            Assert.NotNull(Active("panelBetNotEnoughtCredit"));
+        }
+    }
+}
