@@ -263,6 +263,7 @@ namespace Host
                 fruits[i].mSymbolID = (SymbolID)(i + 1);
                 GameObject visual = Child(fruit, "Visual", typeof(SpriteRenderer));
                 Animated(visual);
+                Child(fruit, "Particles", typeof(ParticleSystem));
                 Engine.MakeAsset(fruit);
             }
             cubePrefab = Cube<IceCubeScript>("CubeFruitFalling", PoolableObjectsType.CubeFruitFalling, fruits);
