@@ -1,5 +1,5 @@
 // Starts the game as Unity would and reads the player's commands, one a line, from standard input:
-// dotnet run --project host [-- --seed N --prefs FILE --player NAME]
+// dotnet run --project host [-- --seed N --prefs FILE --player NAME --friends ID,ID]
 using System;
 using System.IO;
 
@@ -25,6 +25,9 @@ namespace Host
                     case "--player":
                         player = args[i + 1];
                         break;
+                    case "--friends":
+                        Facebook.Unity.FB.FriendsToInvite.AddRange(args[i + 1].Split(','));
+                        break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;
@@ -37,6 +40,11 @@ namespace Host
             {
                 if (!host.Execute(line))
                 {
+                    return 0;
+                }
+                if (UnityEngine.Application.quitRequested)
+                {
+                    host.Quit();
                     return 0;
                 }
             }

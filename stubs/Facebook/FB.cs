@@ -101,12 +101,6 @@ namespace Facebook.Unity
             }));
         }
 
-        public static void LogOut()
-        {
-            AccessToken.CurrentAccessToken = null;
-            Console.WriteLine("[facebook] logged out");
-        }
-
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
             Console.WriteLine("[facebook] graph " + method + " " + query);

@@ -1,31 +1,19 @@
 // Stand-in for Unity's Animator: it keeps its parameters and current state, and plays no clip. The
 // clips' animation events are engine assets that are not here, so the host registers, for a parameter
-// value or a state, the method that the clip would call at its end, after how long, and the state the
-// animator is in then; state machine behaviours get OnStateEnter and OnStateExit on state changes.
+// value, the method that the clip would call at its end, after how long, and the state the animator
+// is in then.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class RuntimeAnimatorController : Object
-    {
-    }
-
     public class ScriptableObject : Object
     {
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
         }
     }
@@ -33,14 +21,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string stateName;
-
-        public int shortNameHash
-        {
-            get { return Animator.StringToHash(stateName ?? string.Empty); }
-        }
-
-        public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
 
         public bool IsName(string name)
         {
@@ -62,12 +42,7 @@ namespace UnityEngine
         static readonly Dictionary<int, string> hashNames = new Dictionary<int, string>();
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly List<ClipEvent> clipEvents = new List<ClipEvent>();
-        readonly List<KeyValuePair<string, StateMachineBehaviour>> stateBehaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
         string state = string.Empty;
-
-        public RuntimeAnimatorController runtimeAnimatorController;
-        public float speed = 1f;
-        public bool applyRootMotion;
 
         public static int StringToHash(string name)
         {
@@ -91,18 +66,6 @@ namespace UnityEngine
         public void OnParameter(string parameter, object value, float after, string method, string nextState)
         {
             clipEvents.Add(new ClipEvent { parameter = parameter, value = value, after = after, method = method, nextState = nextState });
-        }
-
-        /// <summary>Stand-in only: the same for entering a state through Play or another event.</summary>
-        public void OnState(string stateName, float after, string method, string nextState)
-        {
-            OnParameter(null, stateName, after, method, nextState);
-        }
-
-        /// <summary>Stand-in only: a state machine behaviour on the named state.</summary>
-        public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
-        {
-            stateBehaviours.Add(new KeyValuePair<string, StateMachineBehaviour>(stateName, behaviour));
         }
 
         void Set(string name, object value)
@@ -149,22 +112,7 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            string previous = state;
             state = stateName;
-            foreach (KeyValuePair<string, StateMachineBehaviour> b in stateBehaviours)
-            {
-                if (b.Key == previous && previous != stateName)
-                {
-                    b.Value.OnStateExit(this, new AnimatorStateInfo { stateName = previous }, 0);
-                }
-            }
-            foreach (KeyValuePair<string, StateMachineBehaviour> b in stateBehaviours)
-            {
-                if (b.Key == stateName)
-                {
-                    b.Value.OnStateEnter(this, new AnimatorStateInfo { stateName = stateName }, 0);
-                }
-            }
             Fire(null, stateName);
         }
 
@@ -185,22 +133,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { stateName = state, normalizedTime = 1f, length = 1f };
-        }
-
-        public void SetTrigger(string name)
-        {
-            Set(name, true);
-        }
-
-        public void SetTrigger(int id)
-        {
-            SetTrigger(NameOf(id));
-        }
-
-        public void ResetTrigger(string name)
-        {
-            parameters[name] = false;
+            return new AnimatorStateInfo { stateName = state };
         }
 
         public void SetBool(string name, bool value)
@@ -237,16 +170,6 @@ namespace UnityEngine
         {
             object v;
             return parameters.TryGetValue(name, out v) ? v : null;
-        }
-
-        public bool GetBool(string name)
-        {
-            return Get(name) is bool && (bool)Get(name);
-        }
-
-        public bool GetBool(int id)
-        {
-            return GetBool(NameOf(id));
         }
 
         public int GetInteger(string name)

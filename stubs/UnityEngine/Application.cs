@@ -13,9 +13,6 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate = -1;
-        public static bool isEditor;
-        public static string version = "1.0";
-        public static string persistentDataPath = System.IO.Path.GetTempPath();
 
         /// <summary>Stand-in only: set once the game asks to quit.</summary>
         public static bool quitRequested;

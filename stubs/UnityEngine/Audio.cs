@@ -13,7 +13,6 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake;
         bool paused;
 
         public bool isPlaying { get; private set; }
@@ -27,10 +26,6 @@ namespace UnityEngine
         public void PlayDelayed(float delay)
         {
             Play();
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
         }
 
         public void Stop()

@@ -13,18 +13,12 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public class Camera : Behaviour
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float fieldOfView = 60f;
-        public float depth;
-        public Color backgroundColor;
 
         public static Camera main
         {
@@ -45,16 +39,6 @@ namespace UnityEngine
         public float aspect
         {
             get { return Screen.width / (float)Screen.height; }
-        }
-
-        public int pixelWidth
-        {
-            get { return Screen.width; }
-        }
-
-        public int pixelHeight
-        {
-            get { return Screen.height; }
         }
 
         public Vector3 ViewportToWorldPoint(Vector3 p)

@@ -47,11 +47,6 @@ namespace UnityEngine
             Write("error", message);
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write("log", string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Engine.Errors.Add(exception);

@@ -17,7 +17,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public float due;
-            public float repeat;
         }
 
         class Timer
@@ -468,9 +467,9 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time)
         {
-            invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.time + time, repeat = repeat });
+            invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.time + time });
         }
 
         internal static void CancelInvokes(MonoBehaviour mb, string method)
@@ -491,14 +490,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (entry.repeat > 0f)
-                {
-                    entry.due += entry.repeat;
-                }
-                else
-                {
-                    invokes.Remove(entry);
-                }
+                invokes.Remove(entry);
                 if (!entry.owner.destroyed && entry.owner.gameObject.activeInHierarchy)
                 {
                     Call(entry.owner, entry.method);
@@ -731,7 +723,6 @@ namespace UnityEngine
                 if (a is RectTransform)
                 {
                     ((RectTransform)b).sizeDelta = ((RectTransform)a).sizeDelta;
-                    ((RectTransform)b).anchoredPosition = ((RectTransform)a).anchoredPosition;
                 }
                 return;
             }

@@ -10,11 +10,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -23,7 +20,6 @@ namespace UnityEngine
         static readonly bool[] down = new bool[3];
         static readonly bool[] up = new bool[3];
         static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         static readonly List<Touch> touchList = new List<Touch>();
 
@@ -59,16 +55,6 @@ namespace UnityEngine
             return touchList[index];
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return keysHeld.Contains(key);
-        }
-
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return keysDown.Contains(key);
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return keysUp.Contains(key);
@@ -91,11 +77,11 @@ namespace UnityEngine
         /// <summary>Host side: presses or releases a key.</summary>
         public static void SetKey(KeyCode key, bool pressed)
         {
-            if (pressed && keysHeld.Add(key))
+            if (pressed)
             {
-                keysDown.Add(key);
+                keysHeld.Add(key);
             }
-            if (!pressed && keysHeld.Remove(key))
+            else if (keysHeld.Remove(key))
             {
                 keysUp.Add(key);
             }
@@ -114,7 +100,6 @@ namespace UnityEngine
             {
                 down[i] = up[i] = false;
             }
-            keysDown.Clear();
             keysUp.Clear();
         }
     }

@@ -85,14 +85,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
-        public bool isKinematic;
-        public bool useGravity = true;
-        public float mass = 1f;
         public RigidbodyConstraints constraints;
-
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-        }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force)
         {

@@ -56,11 +56,5 @@ namespace UnityEngine
                 : hits.IndexOf(a).CompareTo(hits.IndexOf(b)));
             return sorted.ToArray();
         }
-
-        public static Collider2D OverlapPoint(Vector2 point)
-        {
-            Collider2D[] hits = OverlapPointAll(point);
-            return hits.Length > 0 ? hits[0] : null;
-        }
     }
 }

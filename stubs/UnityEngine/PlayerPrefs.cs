@@ -49,11 +49,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) && v.Length > 1 && v[0] == type ? v.Substring(2) : null;
         }
 
-        public static void SetInt(string key, int value)
-        {
-            Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture));
-        }
-
         public static void SetFloat(string key, float value)
         {
             Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture));
@@ -62,12 +57,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Set(key, "s:" + value);
-        }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            string v = Get(key, 'i');
-            return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
         }
 
         public static float GetFloat(string key, float defaultValue = 0f)
@@ -84,18 +73,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
         }
 
         public static void Save()

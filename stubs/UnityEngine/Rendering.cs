@@ -33,7 +33,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh = new Mesh();
-        public Mesh sharedMesh;
     }
 
     public class Renderer : Behaviour
@@ -42,7 +41,6 @@ namespace UnityEngine
         public int sortingLayerID;
         public int sortingOrder;
         public Material material = new Material();
-        public Material sharedMaterial;
     }
 
     public class MeshRenderer : Renderer
@@ -53,8 +51,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
-        public bool flipY;
     }
 
     public class LineRenderer : Renderer

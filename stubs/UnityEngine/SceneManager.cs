@@ -7,54 +7,26 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-
-        public bool isLoaded
-        {
-            get { return name != null; }
-        }
-
-        public bool IsValid()
-        {
-            return name != null;
-        }
     }
 
     public static class SceneManager
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        static readonly List<string> buildOrder = new List<string>();
         static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static Scene active;
 
         /// <summary>Stand-in only: the host registers a scene and the code that builds its objects.</summary>
         public static void RegisterScene(string name, Action build)
         {
-            if (!builders.ContainsKey(name))
-            {
-                buildOrder.Add(name);
-            }
             builders[name] = build;
         }
 
         public static Scene GetActiveScene()
         {
             return active;
-        }
-
-        public static void LoadScene(string sceneName)
-        {
-            loads.Add(new AsyncOperation { sceneName = sceneName, progress = 0.9f });
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadScene(buildOrder[sceneBuildIndex]);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -79,7 +51,7 @@ namespace UnityEngine.SceneManagement
                     Engine.DestroyNow(go);
                 }
             }
-            active = new Scene { name = sceneName, buildIndex = buildOrder.IndexOf(sceneName) };
+            active = new Scene { name = sceneName };
             Time.timeSinceLevelLoad = 0f;
             Engine.Build(builders[sceneName]);
         }

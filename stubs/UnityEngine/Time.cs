@@ -7,11 +7,8 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static float fixedDeltaTime { get; set; }
         public static int frameCount { get; private set; }
 
         public static float timeScale
@@ -23,19 +20,16 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * scale;
-            fixedDeltaTime = deltaTime;
             time += deltaTime;
             timeSinceLevelLoad += deltaTime;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
         }
 
         internal static void Reset()
         {
             scale = 1f;
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+            time = deltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
             frameCount = 0;
         }
     }

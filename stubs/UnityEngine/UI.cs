@@ -7,7 +7,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Vector2 anchoredPosition;
 
         /// <summary>The rectangle around the pivot (its centre), as large as sizeDelta.</summary>
         public Rect rect
@@ -19,8 +18,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
 
@@ -34,13 +31,11 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = string.Empty;
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     public class Selectable : Behaviour
@@ -50,19 +45,15 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public UnityEvent onClick = new UnityEvent();
     }
 
     public class Scrollbar : Selectable
     {
-        public float value;
-        public float size;
     }
 
     public class ScrollRect : Behaviour
     {
         public UnityEvent<Vector2> onValueChanged = new UnityEvent<Vector2>();
-        public Vector2 normalizedPosition;
         public RectTransform content;
     }
 }
