@@ -54,6 +54,22 @@ namespace Tests
             Assert.Empty(Engine.Errors);
         }
 
+        [Fact]
+        public void ASpinThatFillsTheLevelRaisesTheLevelAndTheMaximumBet()
+        {
+            OpenSlot();
+            PersistentData data = GameDataManager.persData;
+            data.CurrentExperiencePerScene[0] = 1000 - FirstBet + 50;
+
+            Host.Tap("SpinButton");
+            Host.Wait(10f);
+
+            Assert.Equal(2, data.CurrentLevelPerScene[0]);
+            Assert.Equal(50, data.CurrentExperiencePerScene[0]);
+            Assert.Equal(60, data.MaxBet);
+            Assert.Empty(Engine.Errors);
+        }
+
         static bool StandsOnStrip(SymbolID[] strip, SymbolID[] rows)
         {
             for (int stop = 0; stop < strip.Length; stop++)
