@@ -137,7 +137,7 @@ namespace Host
                 reel.symbolsColumn = Child(reel.gameObject, "Column");
                 for (int row = 0; row < 3; row++)
                 {
-                    GameObject cube = Instantiate(cubePrefab.gameObject, reel.symbolsColumn.transform);
+                    GameObject cube = UnityEngine.Object.Instantiate(cubePrefab.gameObject, reel.symbolsColumn.transform);
                     cube.transform.position = new Vector3(-0.8f + FruitsGenerator.cubeSize * i, -2.5f + FruitsGenerator.cubeSize * (2 - row), 0f);
                 }
                 reels.reels[i] = reel;
@@ -294,11 +294,6 @@ namespace Host
             Fill(cube);
             Engine.MakeAsset(cube);
             return script;
-        }
-
-        static GameObject Instantiate(GameObject original, Transform parent)
-        {
-            return UnityEngine.Object.Instantiate(original, parent);
         }
     }
 }

@@ -46,11 +46,6 @@ namespace Host
             return target;
         }
 
-        public static object Get(object target, string field)
-        {
-            return Field(target.GetType(), field).GetValue(target);
-        }
-
         /// <summary>Gives each unassigned GameObject or engine-component inspector field of the game's
         /// scripts under root a new child object of that name.</summary>
         public static void Fill(GameObject root)

@@ -108,7 +108,6 @@ namespace UnityEngine
         internal static void Register(GameObject go)
         {
             objects.Add(go);
-            go.inScene = true;
             if (buildDepth > 0)
             {
                 built.Add(go);

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool activeSelfField = true;
         internal bool keptOnLoad;
         internal bool isAsset;
-        internal bool inScene;
         readonly Transform ownTransform;
 
         public string tag { get; set; }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D colliders and Physics2D point queries: axis-aligned boxes from the
 // transform's position and scale, no forces.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -49,12 +50,9 @@ namespace UnityEngine
                     hits.Add(c);
                 }
             }
+            // Among colliders at the same depth, the one created last is on top.
             hits.Reverse();
-            List<Collider2D> sorted = new List<Collider2D>(hits);
-            sorted.Sort((a, b) => a.transform.position.z.CompareTo(b.transform.position.z) != 0
-                ? a.transform.position.z.CompareTo(b.transform.position.z)
-                : hits.IndexOf(a).CompareTo(hits.IndexOf(b)));
-            return sorted.ToArray();
+            return hits.OrderBy(c => c.transform.position.z).ToArray();
         }
     }
 }
