@@ -195,6 +195,11 @@ namespace Host
 
             MessagePanel messagePanel = Add<MessagePanel>(scene, "MessagePanel");
             Animated(messagePanel.gameObject);
+            // The two notices whose text the scene gives; the other two are written by the code.
+            messagePanel.panelBetNotEnoughtCredit = Label(messagePanel.gameObject, "panelBetNotEnoughtCredit");
+            messagePanel.panelBetNotEnoughtCredit.text = "Not Enough Credit For This Bet!";
+            messagePanel.panelCanotChangeBeInFreeSpinMode = Label(messagePanel.gameObject, "panelCanotChangeBeInFreeSpinMode");
+            messagePanel.panelCanotChangeBeInFreeSpinMode.text = "The Bet Can't Change During Free Spins!";
 
             InfoMesagesController info = Add<InfoMesagesController>(scene, "InfoMesagesController");
             info.mInfoLabel = Label(info.gameObject, "InfoLabel");
@@ -204,17 +209,24 @@ namespace Host
             bottle.juiceMaterial = new Material();
             bottle.starFishFalling = Child(bottle.gameObject, "StarFishFalling", typeof(ParticleSystem));
             bottle.starFishErruption = Child(bottle.gameObject, "StarFishErruption", typeof(ParticleSystem));
+            bottle.freeSpinsObj = Child(bottle.gameObject, "FreeSpins");
+            bottle.mFreeSpinsLabel = Label(bottle.freeSpinsObj, "mFreeSpinsLabel");
+            bottle.freeSpinsObj.SetActive(false);
 
             BigWinController bigWin = Add<BigWinController>(scene, "BigWinController");
             bigWin.mMessageControllers = new HappyMessageController[3];
             for (int i = 0; i < 3; i++)
             {
                 bigWin.mMessageControllers[i] = Add<HappyMessageController>(bigWin.gameObject, "HappyMessage" + i);
-                Animated(bigWin.mMessageControllers[i].gameObject);
+                // The hide clip ends by deactivating the message.
+                Animated(bigWin.mMessageControllers[i].gameObject).OnParameter("state", 2, 0.5f, "SetInactive", null);
             }
             bigWin.expBootleScale = bottle;
             bigWin.gameRate = Add<GameRate>(bigWin.gameObject, "GameRate");
             bigWin.SoundsBigWinClips = new AudioClip[] { new AudioClip() };
+
+            // The win banner: its hide clip (State 0) ends by deactivating it.
+            Animated(Add<PlaneScript>(scene, "Plane").gameObject).OnParameter("State", 0, 0.5f, "SetInactive", null);
 
             GameObject popUps = Child(scene, "PopUps");
             popUps.AddComponent<ModalaDialogController>();

@@ -64,6 +64,8 @@ public class BetLinesManager : Singleton<BetLinesManager>
 		}
 
 		GameDataManager.persData.CurentBet = newBet;
+		// A bet that changes takes away the notice of a refused one.
+		EventManager.TriggerEvent(EventsInGame.HideInfoPanel);
 		InfoMesagesController.Instance.ShowTotalBet(newBet * GameDataManager.persData.NrOfLines);
 	}
 }

@@ -17,6 +17,12 @@ namespace Tests
             Host.Tap("BetPlusButton");
             Assert.Equal(data.MaxBet, data.CurentBet);
             Assert.NotNull(Active("panelBetMaximumBet"));
+            Host.Tap("BetMinusButton");
+            Assert.Equal(2, Active("MessagePanel").GetComponent<Animator>().GetInteger("state"));
+
+            Host.Tap("SpinButton");
+            Host.Wait(10f);
+            Assert.Equal(10000 - (data.MaxBet - 1) * 15 + GamesClasses.ReelsPayout.getLastSpinWinAmount(), GameDataManager.GetTotalCredit());
 
             data.CurentBet = BetLinesManager.Instance.GetMinBet();
             Host.Tap("BetMinusButton");

@@ -27,6 +27,25 @@ namespace Tests
         }
 
         [Fact]
+        public void WhileThePaytableIsOpenTheSlotButtonsAreOffAndItsCloseButtonBringsThemBack()
+        {
+            OpenSlot();
+            Host.Tap("PaysButton");
+            Host.Wait(1f);
+            Assert.Contains("text MultipliersREEL_JACKPOT: 1000 / 229 / 69 / 19", Host.Show());
+            Assert.False(Active("SpinButton").GetComponent<BoxCollider2D>().enabled);
+            Host.Tap("SpinButton");
+            Assert.False(SpinButton.ISSpinning);
+
+            Host.Tap("ClosePaytableButton");
+            Host.Wait(1f);
+            Assert.Null(Active("Paytable"));
+            Host.Tap("SpinButton");
+            Assert.True(SpinButton.ISSpinning);
+            Host.Wait(10f);
+        }
+
+        [Fact]
         public void AReleaseAwayFromThePressedButtonDoesNotPressIt()
         {
             OpenSlot();

@@ -68,6 +68,8 @@ namespace Tests
             int freeSpins = GameDataManager.persData.FreeSpins;
             Assert.True(freeSpins > 0);
             Assert.Equal(freeSpins, reels.mReelsPayout.mCurentSpinFreeSpinsNumber);
+            Assert.Contains("You Won\n" + freeSpins + "X Free Spins!", Host.Show().Replace(" / ", "\n"));
+            Assert.Equal("FREE", Active("SpinLabelEnabled").GetComponent<TMPro.TextMeshPro>().text);
             int credits = GameDataManager.GetTotalCredit();
             Host.Wait(6f);
 
@@ -76,6 +78,34 @@ namespace Tests
 
             Assert.Equal(freeSpins - 1 + reels.mReelsPayout.mCurentSpinFreeSpinsNumber, GameDataManager.persData.FreeSpins);
             Assert.Equal(credits + ReelsPayout.getLastSpinWinAmount(), GameDataManager.GetTotalCredit());
+        }
+    
+        [Fact]
+        public void AWinOverTheThresholdShowsTheBigWinAndTheLinesWonUntilItHides()
+        {
+            EndSpinOn(MiddleRow(REEL_JACKPOT, REEL_JACKPOT, REEL_JACKPOT, REEL_JACKPOT, REEL_JACKPOT));
+            int won = ReelsPayout.getLastSpinWinAmount();
+            Assert.True(won > 10 * BigWinController.BIG_WIN_TRESHOLD);
+            Host.Wait(2f);
+
+            string screen = Host.Show();
+            Assert.Contains("text mMessage: Big Win !", screen);
+            Assert.Contains("text mCoinsVamlueText: " + won + " Coins", screen);
+            Assert.Contains("text InfoLabel: Line 1 Pays " + won + " Coins", screen);
+            Assert.True(BigWinController.Instance.coinSpringPartSystm.isPlaying);
+
+            Host.Wait(4f);
+            Assert.DoesNotContain("Big Win", Host.Show());
+            Assert.False(BigWinController.Instance.coinSpringPartSystm.isPlaying);
+        }
+
+        [Fact]
+        public void AWinUnderTheThresholdShowsNoBigWin()
+        {
+            EndSpinOn(MiddleRow(REEL_J, REEL_J, REEL_J, REEL_9, REEL_10));
+            Assert.True(ReelsPayout.getLastSpinWinAmount() <= 10 * BigWinController.BIG_WIN_TRESHOLD);
+            Host.Wait(1f);
+            Assert.DoesNotContain("mMessage", Host.Show());
         }
     }
 }
