@@ -105,13 +105,51 @@ namespace Host
             Add<SpriteRenderer>(sound.gameObject, "PressedStateBtn");
             Set(sound, "NormalStateBtn", sound.transform.Find("NormalStateBtn").gameObject);
             Set(sound, "PressedStateBtn", sound.transform.Find("PressedStateBtn").gameObject);
-            Set(sound, "SoundOn", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f)));
-            Set(sound, "SoundOff", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f)));
-            buttonSet.buttonSet_MainMenu = new GButton[] { levels[0], levels[1], levels[2], sound };
-            buttonSet.buttonSet_InAppPurchase = new GButton[0];
+            Set(sound, "SoundOn", BlankSprite());
+            Set(sound, "SoundOff", BlankSprite());
+            buttonSet.buttonSet_MainMenu = new GButton[] { levels[0], levels[1], levels[2], sound, SceneLock(menu, 1), SceneLock(menu, 2) };
+            SceneLock firstLock = Add<SceneLock>(menu, "SceneLock1");
+            firstLock.mProgressLabelObj = Label(menu, "Level1Progress");
+            firstLock.sceneUnlcokedRibbons = new GameObject[0];
+            buttonSet.buttonSet_InAppPurchase = new GButton[] { BuildFastPurchasePanel(menu) };
             TotalCreditMainMenu credit = Add<TotalCreditMainMenu>(menu, "TotalCreditMainMenu");
             credit.mDisplayedCreditTMP = Label(credit.gameObject, "TotalCredit");
             return menu;
+        }
+
+        static Sprite BlankSprite()
+        {
+            return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
+        }
+
+        /// <summary>The lock of a later slot's level button: its progress label and, while the slot is
+        /// locked, a panel over the button whose own button opens the quick unlock offer.</summary>
+        static GButton SceneLock(GameObject menu, int slot)
+        {
+            SceneLock sceneLock = Add<SceneLock>(menu, "SceneLock" + (slot + 1));
+            sceneLock.mLockType = (GameScenes)slot;
+            sceneLock.sceneUnlcokedRibbons = new GameObject[0];
+            sceneLock.mProgressObj = Child(sceneLock.gameObject, "Progress" + (slot + 1));
+            sceneLock.mProgressLabelObj = Label(sceneLock.mProgressObj, "Level" + (slot + 1) + "Progress");
+            sceneLock.mUnlockPanelObj = Child(sceneLock.gameObject, "UnlockPanel" + (slot + 1));
+            LevelPurchaseButtonMainMenu unlock = Button<LevelPurchaseButtonMainMenu>(sceneLock.mUnlockPanelObj, "Level" + (slot + 1) + "UnlockButton", -4f + 4f * slot, 0f);
+            unlock.transform.position += new Vector3(0f, 0f, -1f);
+            unlock.mType = (LevelBtnTypes)slot;
+            return unlock;
+        }
+
+        /// <summary>The quick unlock offer: its show clip ends idle, its hide clip deactivates it.</summary>
+        static GButton BuildFastPurchasePanel(GameObject menu)
+        {
+            FastInAppPurchasePanel panel = Add<FastInAppPurchasePanel>(menu, "FastInAppPurchasePanel");
+            Animator animator = Animated(panel.gameObject);
+            animator.OnParameter("state", 1, 0.5f, "InAppPurchasePanelIdle", "Show");
+            animator.OnParameter("state", 2, 0.5f, "SetInactive", "Hide");
+            panel.fastPurchaseBackgroundLabel = Label(panel.gameObject, "FastPurchaseText");
+            CloseFastPurchasesButton close = Button<CloseFastPurchasesButton>(panel.gameObject, "CloseFastPurchasesButton", 7f, 3f);
+            close.transform.position += new Vector3(0f, 0f, -2f);
+            Add<SpriteRenderer>(close.gameObject, "Sprite").sprite = BlankSprite();
+            return close;
         }
 
         static GameObject BuildGameScene()
@@ -200,6 +238,10 @@ namespace Host
             messagePanel.panelBetNotEnoughtCredit.text = "Not Enough Credit For This Bet!";
             messagePanel.panelCanotChangeBeInFreeSpinMode = Label(messagePanel.gameObject, "panelCanotChangeBeInFreeSpinMode");
             messagePanel.panelCanotChangeBeInFreeSpinMode.text = "The Bet Can't Change During Free Spins!";
+            messagePanel.panelBetNotEnoughtCredit.gameObject.SetActive(false);
+            messagePanel.panelCanotChangeBeInFreeSpinMode.gameObject.SetActive(false);
+
+            Add<MessageBubbleControllerGS>(scene, "MessageBubbleControllerGS");
 
             InfoMesagesController info = Add<InfoMesagesController>(scene, "InfoMesagesController");
             info.mInfoLabel = Label(info.gameObject, "InfoLabel");

@@ -59,10 +59,16 @@ namespace Tests
         {
             OpenSlot();
             PersistentData data = GameDataManager.persData;
-            data.CurrentExperiencePerScene[0] = 1000 - FirstBet + 50;
+            data.CurrentExperiencePerScene[0] = 1000 - 2 * FirstBet + 50;
+            Host.Tap("SpinButton");
+            Host.Wait(10f);
+            Assert.Contains("text mJuicePercentage: 90.00%", Host.Show());
 
             Host.Tap("SpinButton");
             Host.Wait(10f);
+            Assert.Contains("text mMessage: LEVEL UP!!!", Host.Show());
+            Host.Wait(4f);
+            Assert.Contains("text mCurrentLevel: Level 2", Host.Show());
 
             Assert.Equal(2, data.CurrentLevelPerScene[0]);
             Assert.Equal(50, data.CurrentExperiencePerScene[0]);
