@@ -87,6 +87,7 @@ namespace Host
             animator.OnParameter("state", 0, 0f, null, "Empty");
             GameSceneTransitions transitions = go.AddComponent<GameSceneTransitions>();
             transitions.mainMenuObject = mainMenu;
+            transitions.doubleGamePrefab = BuildDoubleGame();
             Fill(go);
         }
 
@@ -301,6 +302,38 @@ namespace Host
                 paytable.symbolMultipliers[i] = Label(paytable.paytablePages[0], "Multipliers" + ((SymbolID)(i + 1)));
             }
             return paytable;
+        }
+
+        /// <summary>The double game's prefab: a wheel of four slices between four pins around its centre.
+        /// Its entry clip ends with the wheel in position, its exit clip by destroying the game.</summary>
+        static GameObject BuildDoubleGame()
+        {
+            GameObject root = new GameObject("DoubleGame");
+            GameObject wheelObject = Child(root, "WheelOfFortune", typeof(AudioSource));
+            Animator animator = wheelObject.AddComponent<Animator>();
+            animator.Play("WheelEntersScene");
+            animator.OnParameter(null, "WheelEntersScene", 1f, "WheelIsInPostion", null);
+            animator.OnParameter(null, "WheelExitsScene", 1f, "DestroyWheel", null);
+            WheelOfFortuneController wheel = wheelObject.AddComponent<WheelOfFortuneController>();
+            wheel.payout = wheelObject.AddComponent<WheelOfFortunePayout>();
+            wheel.wheelRotatingPart = Child(wheelObject, "WheelRotatingPart", typeof(HingeJoint2D), typeof(Rigidbody2D));
+            Vector3[] pins = { Vector3.right, Vector3.up, Vector3.left, Vector3.down };
+            wheel.wheelPins = new GameObject[pins.Length];
+            wheel.wheelSlices = new SliceController[pins.Length];
+            for (int i = 0; i < pins.Length; i++)
+            {
+                wheel.wheelPins[i] = Child(wheelObject, "Pin" + (i + 1));
+                wheel.wheelPins[i].transform.localPosition = pins[i];
+                wheel.wheelSlices[i] = Add<SliceController>(wheel.wheelRotatingPart, "Slice" + (i + 1));
+                Animated(wheel.wheelSlices[i].gameObject);
+                Label(wheel.wheelSlices[i].gameObject, "SliceMultiplier" + (i + 1));
+            }
+            wheel.frozenCenter = Add<SpriteRenderer>(wheelObject, "FrozenCenter");
+            wheel.frozenCenter.gameObject.SetActive(false);
+            wheel.spinTheReelsMessage = Label(wheelObject, "WheelMessage");
+            wheel.spinTheReelsMessage.gameObject.SetActive(false);
+            Fill(root);
+            return Engine.MakeAsset(root);
         }
 
         static IceCubeScript cubePrefab;

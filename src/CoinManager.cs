@@ -48,6 +48,39 @@ public class CoinManager : Singleton<CoinManager>
 		StatisticsManager.addWonAmount(winAmount);
 	}
 
+	void OnEnable()
+	{
+		EventManager.StartListening(EventsInGame.StartDoubleGame, StartDoubleGame);
+		EventManager.StartListening(EventsInGame.DoubleGameCollected, DoubleGameCollected);
+		EventManager.StartListening(EventsInGame.DoubleGameEndedYouWon, DoubleGameEndedYouWon);
+	}
+
+	void OnDisable()
+	{
+		EventManager.StopListening(EventsInGame.StartDoubleGame, StartDoubleGame);
+		EventManager.StopListening(EventsInGame.DoubleGameCollected, DoubleGameCollected);
+		EventManager.StopListening(EventsInGame.DoubleGameEndedYouWon, DoubleGameEndedYouWon);
+	}
+
+	/// <summary>
+	/// The win of the last spin is the double game's stake: it leaves the credits when the game
+	/// starts and comes back when it is collected, or as the wheel's win; a lost wheel keeps it.
+	/// </summary>
+	private void StartDoubleGame()
+	{
+		GameDataManager.ChangeCreditAmount(GamesClasses.ReelsPayout.getLastSpinWinAmount(), false);
+	}
+
+	private void DoubleGameCollected()
+	{
+		GameDataManager.ChangeCreditAmount(Singleton<WheelOfFortunePayout>.Instance.getGambleAmount(), true);
+	}
+
+	private void DoubleGameEndedYouWon()
+	{
+		GameDataManager.ChangeCreditAmount(Singleton<WheelOfFortunePayout>.Instance.CurentSesionWinAmount, true);
+	}
+
 	public void AddRewardsWins(int rewardAmount)
 	{
 		GameDataManager.ChangeCreditAmount(rewardAmount, true);

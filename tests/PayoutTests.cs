@@ -11,7 +11,7 @@ namespace Tests
     /// </summary>
     public class PayoutTests : HostTest
     {
-        static SymbolID[][] MiddleRow(params SymbolID[] middle)
+        internal static SymbolID[][] MiddleRow(params SymbolID[] middle)
         {
             SymbolID[] others = { REEL_Q, REEL_K, REEL_A, REEL_9, REEL_10 };
             SymbolID[][] grid = new SymbolID[5][];

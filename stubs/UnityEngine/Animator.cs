@@ -62,7 +62,8 @@ namespace UnityEngine
         }
 
         /// <summary>Stand-in only: when parameter is set to value, after the given seconds the animator is in
-        /// nextState (when not null) and method (when not null) is sent to its object, as the clip's event would.</summary>
+        /// nextState (when not null) and method (when not null) is sent to its object, as the clip's event would.
+        /// A null parameter stands for the state itself: value is then the name of a state that is played or entered.</summary>
         public void OnParameter(string parameter, object value, float after, string method, string nextState)
         {
             clipEvents.Add(new ClipEvent { parameter = parameter, value = value, after = after, method = method, nextState = nextState });
@@ -98,6 +99,11 @@ namespace UnityEngine
                     });
                 }
             }
+        }
+
+        internal void Enter()
+        {
+            Fire(null, state);
         }
 
         public void Play(string stateName)

@@ -189,6 +189,11 @@ namespace UnityEngine
                 {
                     Wake(mb);
                 }
+                else if (c is Animator && ((Animator)c).enabledField)
+                {
+                    // An animator that comes alive enters its state again, and that state's clip runs.
+                    ((Animator)c).Enter();
+                }
             }
             foreach (Transform child in go.transform.children.ToArray())
             {
