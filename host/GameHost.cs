@@ -143,7 +143,8 @@ namespace Host
             }
         }
 
-        /// <summary>The game's state: credits, bet, the symbols on the reels, free spins and level.</summary>
+        /// <summary>The game's state: credits, bet, the symbols on the reels, free spins and level, and the
+        /// bonus board while it is open.</summary>
         static void AppendState(StringBuilder text)
         {
             PersistentData data = GameDataManager.persData;
@@ -163,6 +164,12 @@ namespace Host
                     text.AppendLine(line.ToString());
                 }
                 text.AppendLine("last spin won: " + GamesClasses.ReelsPayout.getLastSpinWinAmount());
+            }
+            if (UnityEngine.Object.FindObjectOfType<BonusSceneController>() != null)
+            {
+                BonusGamePayout payout = Singleton<BonusGamePayout>.Instance;
+                text.AppendLine("bonus: fish on step " + payout.ClownFishPosition + "  shark on step " + payout.SharkPostion + "  won " + payout.CurentSesionWinAmount
+                    + (BonusTutorialController.IsTutorialOn ? "  tutorial: " + BonusTutorialController.tutorialStage : string.Empty));
             }
         }
     }

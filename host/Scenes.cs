@@ -10,7 +10,7 @@ using static Host.Wiring;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static readonly string[] SlotScenes = { "Sandy_beach_travel_1", "Sandy_beach_travel_2", "Sandy_beach_travel_3" };
 
@@ -88,6 +88,7 @@ namespace Host
             GameSceneTransitions transitions = go.AddComponent<GameSceneTransitions>();
             transitions.mainMenuObject = mainMenu;
             transitions.doubleGamePrefab = BuildDoubleGame();
+            transitions.bonusGamePrefab = BuildBonusGame();
             Fill(go);
         }
 

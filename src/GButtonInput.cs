@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the first touch, or the mouse where there is no touch, into GButton events: pressed on the
-/// button whose enabled BoxCollider2D is under the pointer, moved while held, and released with whether
+/// button whose enabled BoxCollider2D (else BoxCollider) is under the pointer, moved while held, and released with whether
 /// the pointer is still over that button.
 /// </summary>
 public class GButtonInput : MonoBehaviour
@@ -59,10 +59,21 @@ public class GButtonInput : MonoBehaviour
 		{
 			return null;
 		}
-		foreach (Collider2D hit in Physics2D.OverlapPointAll(cam.ScreenToWorldPoint(screenPosition)))
+		Vector3 point = cam.ScreenToWorldPoint(screenPosition);
+		foreach (Collider2D hit in Physics2D.OverlapPointAll(point))
 		{
 			GButton button = hit.GetComponent<GButton>();
 			if (button != null && hit is BoxCollider2D)
+			{
+				return button;
+			}
+		}
+		// The bonus board's steps take their touches on the 3D box that they switch on and off.
+		foreach (BoxCollider box in FindObjectsOfType<BoxCollider>())
+		{
+			Bounds bounds = box.bounds;
+			GButton button = box.GetComponent<GButton>();
+			if (button != null && box.enabled && point.x >= bounds.min.x && point.x <= bounds.max.x && point.y >= bounds.min.y && point.y <= bounds.max.y)
 			{
 				return button;
 			}
