@@ -92,6 +92,17 @@ namespace Host
                 output.WriteLine("nothing to tap named " + name);
                 return false;
             }
+            UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
+            if (button != null)
+            {
+                // A UI button is clicked by the engine's event system, which runs what the scene wires to it.
+                if (button.interactable)
+                {
+                    button.onClick.Invoke();
+                }
+                Engine.Frame(FrameTime);
+                return true;
+            }
             Collider2D collider = target.GetComponent<Collider2D>();
             Vector3 point = collider != null ? collider.bounds.center : target.transform.position;
             Input.mousePosition = camera.WorldToScreenPoint(point);

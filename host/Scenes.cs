@@ -68,7 +68,9 @@ namespace Host
             new GameObject("SceneManagerScript", typeof(SceneManagerScript));
             BuildObjectPool();
 
+            new GameObject("AppVersionCheck", typeof(AppVersionCheck));
             GameObject mainMenu = BuildMainMenu();
+            BuildModals(mainMenu);
             GameObject gameScene = BuildGameScene();
             BuildTransitions(mainMenu);
             Fill(mainMenu);
@@ -273,10 +275,17 @@ namespace Host
             Animated(Add<PlaneScript>(scene, "Plane").gameObject).OnParameter("State", 0, 0.5f, "SetInactive", null);
 
             GameObject popUps = Child(scene, "PopUps");
-            popUps.AddComponent<ModalaDialogController>();
             OutOfCreditPopUp outOfCredit = Add<OutOfCreditPopUp>(popUps, "OutOfCreditPopUp");
             outOfCredit.gameObject.AddComponent<CanvasGroup>();
             Set(outOfCredit, "animator", Animated(outOfCredit.gameObject));
+            UIButton(outOfCredit.gameObject, "OutOfCreditCancelButton", outOfCredit.Cancel);
+            Set(outOfCredit, "rateGameRow", Child(outOfCredit.gameObject, "rateGameRow"));
+            UIButton(outOfCredit.transform.Find("rateGameRow").gameObject, "OutOfCreditRateButton", outOfCredit.RateGame);
+            // The slot's rate button, that a won bonus or double game brings up.
+            RateButtonMainMenu gameRate = Button<RateButtonMainMenu>(bigWin.gameObject, "GameRateButton", 5f, 2f);
+            Child(gameRate.gameObject, "Particles", typeof(ParticleSystem));
+            Set(bigWin.gameRate, "rateButton", gameRate.gameObject);
+            gameRate.gameObject.SetActive(false);
             return scene;
         }
 

@@ -77,6 +77,8 @@ public class GameDataManager : Singleton<GameDataManager>
 		if (mPersData == null)
 		{
 			mPersData = new PersistentData();
+			// A new player has installed this version, not updated to it.
+			mPersData.AppVersionStored = Singleton<AppVersionCheck>.Instance.GetCurrentAppVersion();
 			SaveGameData();
 		}
 		SoundManager.setMuteFromGameDataManager(mPersData.IsMute);

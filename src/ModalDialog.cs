@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
+using System.Collections;
 
 public interface IModalPannel
 {
@@ -67,6 +68,7 @@ public class ModalaDialogController : Singleton<ModalaDialogController>
             messageQue.Remove(modalType);
 
             modalPannel.ClosePannel();
+            StartCoroutine(DisablePannelAfterHide(modalPannel));
         }
     
         // With showNextModal false, queued panels stay stored but the active type is cleared and
@@ -88,6 +90,19 @@ public class ModalaDialogController : Singleton<ModalaDialogController>
             // The half second gap lets the closing panel's hide animation play before the next
             // panel appears.
             Invoke("ShowNextModal", 0.5f);
+        }
+    }
+
+    /// <summary>
+    /// Switches the closed panel off once its hide animation has played, unless it was asked for
+    /// again meanwhile.
+    /// </summary>
+    IEnumerator DisablePannelAfterHide(IModalPannel modalPannel)
+    {
+        yield return new WaitForSeconds(0.5f);
+        if (!messageQue.ContainsValue(modalPannel))
+        {
+            modalPannel.DisablePannel();
         }
     }
 

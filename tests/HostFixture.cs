@@ -23,6 +23,12 @@ namespace Tests
         protected void Start(int seed = 1)
         {
             Host.Start(PrefsFile, seed, "Tester");
+            // A returning player's daily reward: a new player's first one comes five seconds of the
+            // real clock in, however much game time the test runs.
+            if (GameDataManager.persData.DailyReward.rewardDay < 0)
+            {
+                GameDataManager.persData.DailyReward.rewardDay = 0;
+            }
         }
 
         /// <summary>Starts the game, waits for the main menu and opens the first slot from it.</summary>

@@ -100,6 +100,10 @@ namespace Tests
             Assert.Equal(FirstBet - 1, GameDataManager.GetTotalCredit());
             Assert.False(SpinButton.ISSpinning);
             Assert.NotNull(Active("OutOfCreditPopUp"));
+            Host.Tap("OutOfCreditCancelButton");
+            Host.Wait(1f);
+            Assert.Null(Active("OutOfCreditPopUp"));
+            Assert.True(Active("SpinButton").GetComponent<BoxCollider2D>().enabled);
         }
     }
 }

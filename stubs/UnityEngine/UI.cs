@@ -45,6 +45,8 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
+        /// <summary>The listeners the scene wires to the button; the event system runs them on a click.</summary>
+        public UnityEngine.Events.UnityEvent onClick = new UnityEngine.Events.UnityEvent();
     }
 
     public class Scrollbar : Selectable

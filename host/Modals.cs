@@ -1,0 +1,71 @@
+// The modal panels, built in code on a canvas of their own that stays on over the menu and the slot,
+// and the rewards and rating parts of the main menu. The panels' UI buttons are wired to the methods
+// the scene wires them to.
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using static Host.Wiring;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        static Text UIText(GameObject parent, string name)
+        {
+            return Add<Text>(parent, name);
+        }
+
+        static void UIButton(GameObject parent, string name, UnityAction onClick)
+        {
+            Add<Button>(parent, name).onClick.AddListener(onClick);
+        }
+
+        static void BuildModals(GameObject menu)
+        {
+            GameObject modals = new GameObject("ModalDialog", typeof(ModalaDialogController));
+            ModalAlert alert = Add<ModalAlert>(modals, "ModalAlert");
+            GameObject alertPanel = Child(alert.gameObject, "ModalAlertPanel");
+            Set(alert, "modalAlertObject", alertPanel);
+            Set(alert, "titleBox", UIText(alertPanel, "ModalAlertTitle"));
+            Set(alert, "messageBox", UIText(alertPanel, "ModalAlertMessage"));
+            Set(alert, "animator", Animated(alertPanel));
+            UIButton(alertPanel, "ModalAlertCloseButton", alert.Close);
+            alertPanel.SetActive(false);
+
+            WelcomeRewardPannel welcome = Add<WelcomeRewardPannel>(modals, "WelcomeRewardPannel");
+            Set(welcome, "animator", Animated(welcome.gameObject));
+            welcome.dailyRewardsIcons = new DayIcon[RewardsValue.WelcomeRewardArray.Length];
+            for (int i = 0; i < welcome.dailyRewardsIcons.Length; i++)
+            {
+                DayIcon day = Add<DayIcon>(welcome.gameObject, "Day" + (i + 1));
+                Set(day, "rewardAmount", UIText(day.gameObject, "Day" + (i + 1) + "Amount"));
+                Set(day, "animator", Animated(day.gameObject));
+                welcome.dailyRewardsIcons[i] = day;
+            }
+            UIButton(welcome.gameObject, "WelcomeRewardCloseButton", welcome.CloseDaiyRewardPannel);
+            welcome.gameObject.SetActive(false);
+
+            RewardsInfoController rewards = Add<RewardsInfoController>(modals, "RewardsInfoController");
+            rewards.gameObject.AddComponent<CanvasGroup>();
+            Set(rewards, "animator", Animated(rewards.gameObject));
+            UIButton(rewards.gameObject, "RewardsInfoCancelButton", rewards.Cancel);
+            GameObject rateRow = Child(rewards.gameObject, "rateGameRow");
+            Set(rewards, "rateGameRow", rateRow);
+            UIButton(rateRow, "RewardsInfoRateButton", rewards.RateGame);
+            Fill(modals);
+
+            // The menu's timers of the daily and mystery rewards, its rewards and rate buttons.
+            DailyRewardUpdate daily = Add<DailyRewardUpdate>(menu, "DailyRewardUpdate");
+            Set(daily, "mDailyRewardPannel", welcome);
+            daily.dailyRewardTimer = UIText(daily.gameObject, "DailyRewardTimer");
+            daily.misteryRewardTimer = UIText(daily.gameObject, "MisteryRewardTimer");
+            MainMenuButtonSet buttonSet = menu.GetComponent<MainMenuButtonSet>();
+            RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 7f, 2f);
+            Child(rate.gameObject, "Particles", typeof(ParticleSystem));
+            buttonSet.buttonSet_MainMenu = new System.Collections.Generic.List<GButton>(buttonSet.buttonSet_MainMenu)
+            {
+                Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 7f, 0f), rate
+            }.ToArray();
+        }
+    }
+}
