@@ -1,6 +1,7 @@
 // The modal panels, built in code on a canvas of their own that stays on over the menu and the slot,
 // and the rewards and rating parts of the main menu. The panels' UI buttons are wired to the methods
 // the scene wires them to.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -20,9 +21,15 @@ namespace Host
             Add<Button>(parent, name).onClick.AddListener(onClick);
         }
 
+        static void AddMenuButtons(GameObject menu, params GButton[] buttons)
+        {
+            MainMenuButtonSet buttonSet = menu.GetComponent<MainMenuButtonSet>();
+            buttonSet.buttonSet_MainMenu = new System.Collections.Generic.List<GButton>(buttonSet.buttonSet_MainMenu).Concat(buttons).ToArray();
+        }
+
         static void BuildModals(GameObject menu)
         {
-            GameObject modals = new GameObject("ModalDialog", typeof(ModalaDialogController));
+            GameObject modals = new GameObject("ModalDialog", typeof(ModalaDialogController), typeof(MenuPopUpsController));
             ModalAlert alert = Add<ModalAlert>(modals, "ModalAlert");
             GameObject alertPanel = Child(alert.gameObject, "ModalAlertPanel");
             Set(alert, "modalAlertObject", alertPanel);
@@ -59,13 +66,9 @@ namespace Host
             Set(daily, "mDailyRewardPannel", welcome);
             daily.dailyRewardTimer = UIText(daily.gameObject, "DailyRewardTimer");
             daily.misteryRewardTimer = UIText(daily.gameObject, "MisteryRewardTimer");
-            MainMenuButtonSet buttonSet = menu.GetComponent<MainMenuButtonSet>();
             RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 7f, 2f);
             Child(rate.gameObject, "Particles", typeof(ParticleSystem));
-            buttonSet.buttonSet_MainMenu = new System.Collections.Generic.List<GButton>(buttonSet.buttonSet_MainMenu)
-            {
-                Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 7f, 0f), rate
-            }.ToArray();
+            AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 7f, 0f), rate);
         }
     }
 }

@@ -71,6 +71,7 @@ namespace Host
             new GameObject("AppVersionCheck", typeof(AppVersionCheck));
             GameObject mainMenu = BuildMainMenu();
             BuildModals(mainMenu);
+            BuildShop(mainMenu);
             GameObject gameScene = BuildGameScene();
             BuildTransitions(mainMenu);
             Fill(mainMenu);
@@ -115,7 +116,7 @@ namespace Host
             SceneLock firstLock = Add<SceneLock>(menu, "SceneLock1");
             firstLock.mProgressLabelObj = Label(menu, "Level1Progress");
             firstLock.sceneUnlcokedRibbons = new GameObject[0];
-            buttonSet.buttonSet_InAppPurchase = new GButton[] { BuildFastPurchasePanel(menu) };
+            buttonSet.buttonSet_InAppPurchase = BuildFastPurchasePanel(menu);
             TotalCreditMainMenu credit = Add<TotalCreditMainMenu>(menu, "TotalCreditMainMenu");
             credit.mDisplayedCreditTMP = Label(credit.gameObject, "TotalCredit");
             return menu;
@@ -140,20 +141,6 @@ namespace Host
             unlock.transform.position += new Vector3(0f, 0f, -1f);
             unlock.mType = (LevelBtnTypes)slot;
             return unlock;
-        }
-
-        /// <summary>The quick unlock offer: its show clip ends idle, its hide clip deactivates it.</summary>
-        static GButton BuildFastPurchasePanel(GameObject menu)
-        {
-            FastInAppPurchasePanel panel = Add<FastInAppPurchasePanel>(menu, "FastInAppPurchasePanel");
-            Animator animator = Animated(panel.gameObject);
-            animator.OnParameter("state", 1, 0.5f, "InAppPurchasePanelIdle", "Show");
-            animator.OnParameter("state", 2, 0.5f, "SetInactive", "Hide");
-            panel.fastPurchaseBackgroundLabel = Label(panel.gameObject, "FastPurchaseText");
-            CloseFastPurchasesButton close = Button<CloseFastPurchasesButton>(panel.gameObject, "CloseFastPurchasesButton", 7f, 3f);
-            close.transform.position += new Vector3(0f, 0f, -2f);
-            Add<SpriteRenderer>(close.gameObject, "Sprite").sprite = BlankSprite();
-            return close;
         }
 
         static GameObject BuildGameScene()

@@ -22,6 +22,12 @@ namespace Tests
 
         protected void Start(int seed = 1)
         {
+            // Each start is a new run of the game: the store connection the purchaser keeps in its
+            // statics is made again, as it is at every launch.
+            foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+            {
+                typeof(Purchaser).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            }
             Host.Start(PrefsFile, seed, "Tester");
             // A returning player's daily reward: a new player's first one comes five seconds of the
             // real clock in, however much game time the test runs.

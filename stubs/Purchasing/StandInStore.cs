@@ -103,7 +103,14 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; private set; }
 
+            /// <summary>The store answers on a later step of the frame, after the caller has returned, as a
+            /// real store answers a purchase some time after it is asked.</summary>
             public void InitiatePurchase(Product product)
+            {
+                Engine.After(null, 0f, () => AnswerPurchase(product));
+            }
+
+            void AnswerPurchase(Product product)
             {
                 string id = product.definition.id;
                 if (!product.availableToPurchase)
