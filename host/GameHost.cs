@@ -22,13 +22,14 @@ namespace Host
         }
 
         /// <summary>Starts the game as the player does: a fresh engine, the prefs file, the seed, the
-        /// signed-in player's name, then the loader scene.</summary>
-        public void Start(string prefsFile, int seed, string player)
+        /// Facebook player's name and whether a session is kept from an earlier launch, then the loader scene.</summary>
+        public void Start(string prefsFile, int seed, string player, bool facebookSession = false)
         {
             Engine.Reset();
             PlayerPrefs.FilePath = prefsFile;
             UnityEngine.Random.InitState(seed);
             Facebook.Unity.FB.LocalPlayerName = player;
+            Facebook.Unity.FB.Launch(facebookSession);
             Scenes.Register();
             SceneManager.LoadNow(LoaderScene);
         }
@@ -62,6 +63,11 @@ namespace Host
                     break;
                 case "show":
                     output.Write(Show());
+                    break;
+                case "friends":
+                    // The friends the player picks in the next invite dialog.
+                    Facebook.Unity.FB.FriendsToInvite.Clear();
+                    Facebook.Unity.FB.FriendsToInvite.AddRange(argument.Split(','));
                     break;
                 case "quit":
                     Quit();

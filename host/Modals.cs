@@ -27,7 +27,7 @@ namespace Host
             buttonSet.buttonSet_MainMenu = new System.Collections.Generic.List<GButton>(buttonSet.buttonSet_MainMenu).Concat(buttons).ToArray();
         }
 
-        static void BuildModals(GameObject menu)
+        static GameObject BuildModals(GameObject menu)
         {
             GameObject modals = new GameObject("ModalDialog", typeof(ModalaDialogController), typeof(MenuPopUpsController));
             ModalAlert alert = Add<ModalAlert>(modals, "ModalAlert");
@@ -69,6 +69,7 @@ namespace Host
             RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 7f, 2f);
             Child(rate.gameObject, "Particles", typeof(ParticleSystem));
             AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 7f, 0f), rate);
+            return modals;
         }
     }
 }

@@ -70,8 +70,9 @@ namespace Host
 
             new GameObject("AppVersionCheck", typeof(AppVersionCheck));
             GameObject mainMenu = BuildMainMenu();
-            BuildModals(mainMenu);
+            GameObject modals = BuildModals(mainMenu);
             BuildShop(mainMenu);
+            BuildFacebook(mainMenu, modals);
             GameObject gameScene = BuildGameScene();
             BuildTransitions(mainMenu);
             Fill(mainMenu);
@@ -268,6 +269,12 @@ namespace Host
             UIButton(outOfCredit.gameObject, "OutOfCreditCancelButton", outOfCredit.Cancel);
             Set(outOfCredit, "rateGameRow", Child(outOfCredit.gameObject, "rateGameRow"));
             UIButton(outOfCredit.transform.Find("rateGameRow").gameObject, "OutOfCreditRateButton", outOfCredit.RateGame);
+            Set(outOfCredit, "loginWithFacebookRow", Child(outOfCredit.gameObject, "loginWithFacebookRow"));
+            UIButton(outOfCredit.transform.Find("loginWithFacebookRow").gameObject, "OutOfCreditLoginButton", outOfCredit.LoginWithFacebook);
+            Set(outOfCredit, "inviteFacebookFriendsRow", Child(outOfCredit.gameObject, "inviteFacebookFriendsRow"));
+            UIButton(outOfCredit.transform.Find("inviteFacebookFriendsRow").gameObject, "OutOfCreditInviteButton", outOfCredit.InviteFacebookFriends);
+            Set(outOfCredit, "shareGameFacebookRow", Child(outOfCredit.gameObject, "shareGameFacebookRow"));
+            UIButton(outOfCredit.transform.Find("shareGameFacebookRow").gameObject, "OutOfCreditShareButton", outOfCredit.ShareGame);
             // The slot's rate button, that a won bonus or double game brings up.
             RateButtonMainMenu gameRate = Button<RateButtonMainMenu>(bigWin.gameObject, "GameRateButton", 5f, 2f);
             Child(gameRate.gameObject, "Particles", typeof(ParticleSystem));

@@ -271,7 +271,7 @@ public class FBScript : Singleton<FBScript>
 					{"ProfileName", ProfileName}
 				});
 
-			Singleton<ModalAlert>.Instance.ShowModalMessage("Thank you for spreading the news about the game!\n You've earned <color=#DEFF13>"+40000+" coins</color>!","Success on share!",100000);
+			Singleton<ModalAlert>.Instance.ShowModalMessage("Thank you for spreading the news about the game!\n You've earned <color=#DEFF13>"+40000+" coins</color>!","Success on share!",40000);
 		}		
 	}
 

@@ -20,7 +20,9 @@ namespace Tests
             Host = new GameHost(Output);
         }
 
-        protected void Start(int seed = 1)
+        /// <summary>Starts the game; the tester's Facebook session is kept from an earlier launch unless
+        /// the test says otherwise.</summary>
+        protected void Start(int seed = 1, bool facebookSession = true)
         {
             // Each start is a new run of the game: the store connection the purchaser keeps in its
             // statics is made again, as it is at every launch.
@@ -28,7 +30,7 @@ namespace Tests
             {
                 typeof(Purchaser).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             }
-            Host.Start(PrefsFile, seed, "Tester");
+            Host.Start(PrefsFile, seed, "Tester", facebookSession);
             // A returning player's daily reward: a new player's first one comes five seconds of the
             // real clock in, however much game time the test runs.
             if (GameDataManager.persData.DailyReward.rewardDay < 0)

@@ -2,8 +2,9 @@
 // Init succeeds at once; login always succeeds as the local player named by FB.LocalPlayerName,
 // whose id is derived from that name; graph requests for "me" and "me/picture" are answered from
 // that player (the picture is a blank texture); shares succeed; the invite dialog "sends" to the
-// ids in FB.FriendsToInvite. Every callback runs synchronously, and each action is printed with
-// the prefix "[facebook]".
+// ids in FB.FriendsToInvite. Every callback comes on a later step of the frame, after the call has
+// returned, as the SDK's answers come some time after it is asked; each action is printed with the
+// prefix "[facebook]".
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -78,19 +79,40 @@ namespace Facebook.Unity
 
         public static bool IsInitialized { get; private set; }
 
+        /// <summary>The host's start of the game: the SDK is not initialised yet, and the player is signed in
+        /// only when the SDK keeps a session from an earlier launch.</summary>
+        public static void Launch(bool keptSession)
+        {
+            IsInitialized = false;
+            AccessToken.CurrentAccessToken = keptSession ? new AccessToken("standin-token-" + LocalPlayerId) : null;
+        }
+
         public static bool IsLoggedIn
         {
             get { return AccessToken.CurrentAccessToken != null; }
         }
 
+        static void Later(Action answer)
+        {
+            Engine.After(null, 0f, answer);
+        }
+
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
         {
-            IsInitialized = true;
-            Console.WriteLine("[facebook] initialised");
-            onInitComplete?.Invoke();
+            Later(() =>
+            {
+                IsInitialized = true;
+                Console.WriteLine("[facebook] initialised");
+                onInitComplete?.Invoke();
+            });
         }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
+        {
+            Later(() => LogIn(callback));
+        }
+
+        static void LogIn(FacebookDelegate<ILoginResult> callback)
         {
             AccessToken.CurrentAccessToken = new AccessToken("standin-token-" + LocalPlayerId);
             Console.WriteLine("[facebook] login as " + LocalPlayerName + " (id " + LocalPlayerId + ")");
@@ -102,6 +124,11 @@ namespace Facebook.Unity
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
+        {
+            Later(() => Graph(query, method, callback));
+        }
+
+        static void Graph(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
             Console.WriteLine("[facebook] graph " + method + " " + query);
             if (callback == null)
@@ -166,6 +193,11 @@ namespace Facebook.Unity
         public static void FeedShare(string toId, Uri link, string linkName, string linkCaption, string linkDescription,
             Uri picture, string mediaSource, FacebookDelegate<IShareResult> callback)
         {
+            Later(() => Share(link, callback));
+        }
+
+        static void Share(Uri link, FacebookDelegate<IShareResult> callback)
+        {
             string postId = LocalPlayerId + "_" + DateTime.UtcNow.Ticks;
             Console.WriteLine("[facebook] " + LocalPlayerName + " shared " + link);
             callback?.Invoke(new Result(new Dictionary<string, object> { { "postId", postId } }));
@@ -174,6 +206,11 @@ namespace Facebook.Unity
         public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters,
             IEnumerable<string> excludeIds, int? maxRecipients, string data, string title,
             FacebookDelegate<IAppRequestResult> callback)
+        {
+            Later(() => Invite(message, callback));
+        }
+
+        static void Invite(string message, FacebookDelegate<IAppRequestResult> callback)
         {
             List<string> friends = FriendsToInvite.ToList();
             if (friends.Count == 0)
