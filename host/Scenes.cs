@@ -73,6 +73,7 @@ namespace Host
             GameObject modals = BuildModals(mainMenu);
             BuildShop(mainMenu);
             BuildFacebook(mainMenu, modals);
+            BuildLeaderboard(modals);
             GameObject gameScene = BuildGameScene();
             BuildTransitions(mainMenu);
             Fill(mainMenu);

@@ -18,18 +18,25 @@ namespace Tests
         protected HostTest()
         {
             Host = new GameHost(Output);
+            Unity3dAzure.AppServices.MobileServiceClient.ResetServer();
+        }
+
+        static void ResetStatic(Type type, string field, object value)
+        {
+            type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, value);
         }
 
         /// <summary>Starts the game; the tester's Facebook session is kept from an earlier launch unless
         /// the test says otherwise.</summary>
         protected void Start(int seed = 1, bool facebookSession = true)
         {
-            // Each start is a new run of the game: the store connection the purchaser keeps in its
-            // statics is made again, as it is at every launch.
-            foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
-            {
-                typeof(Purchaser).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            }
+            // Each start is a new run of the game: what the game keeps in statics, the store connection
+            // and the wins not yet sent to the server, starts anew, as at every launch.
+            ResetStatic(typeof(Purchaser), "m_StoreController", null);
+            ResetStatic(typeof(Purchaser), "m_StoreExtensionProvider", null);
+            ResetStatic(typeof(StatisticsManager), "playerWonAmount", 0);
+            ResetStatic(typeof(StatisticsManager), "sentWinAmount", 0);
+            UpdatePlayerScore.lastDisplayedScore = null;
             Host.Start(PrefsFile, seed, "Tester", facebookSession);
             // A returning player's daily reward: a new player's first one comes five seconds of the
             // real clock in, however much game time the test runs.

@@ -495,7 +495,9 @@ namespace UnityEngine
                     continue;
                 }
                 invokes.Remove(entry);
-                if (!entry.owner.destroyed && entry.owner.gameObject.activeInHierarchy)
+                // As in Unity, a pending Invoke runs on an object deactivated meanwhile; only destruction
+                // or CancelInvoke drops it.
+                if (!entry.owner.destroyed)
                 {
                     Call(entry.owner, entry.method);
                 }
