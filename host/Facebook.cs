@@ -25,16 +25,16 @@ namespace Host
         {
             FBScript facebook = new GameObject("FBScript", typeof(FBScript)).GetComponent<FBScript>();
             facebook.LoggedOut = Child(menu, "LoggedOut");
-            MessageButtonMainMenu login = TextButton<MessageButtonMainMenu>(facebook.LoggedOut, "LoginWithFacebookButton", 0f, 3f, out facebook.LoginWithFBMessageNormal, out facebook.LoginWithFBMessagePressed);
+            MessageButtonMainMenu login = TextButton<MessageButtonMainMenu>(facebook.LoggedOut, "LoginWithFacebookButton", -3f, 4f, out facebook.LoginWithFBMessageNormal, out facebook.LoginWithFBMessagePressed);
             login.mhand = Hand(login.gameObject);
             facebook.LoginWithFBPressHelperHand = login.mhand.gameObject;
             facebook.LoggedIn = Child(menu, "LoggedIn");
-            WellcomeMessageBtnMainMenu welcome = TextButton<WellcomeMessageBtnMainMenu>(facebook.LoggedIn, "WellcomeMessageButton", 0f, 3f, out facebook.WellcomeMessageNormal, out facebook.WellcomeMessagePressed);
+            WellcomeMessageBtnMainMenu welcome = TextButton<WellcomeMessageBtnMainMenu>(facebook.LoggedIn, "WellcomeMessageButton", -3f, 4f, out facebook.WellcomeMessageNormal, out facebook.WellcomeMessagePressed);
             welcome.mhand = Hand(welcome.gameObject);
             GameObject picture = Child(facebook.LoggedIn, "ProfilePicture");
             facebook.ProfilePic = Child(picture, "ProfilePic", typeof(UnityEngine.UI.Image));
             picture.SetActive(false);
-            AddMenuButtons(menu, login, welcome, Button<ShareButtonMainMenu>(menu, "ShareButtonMainMenu", 7f, -4f));
+            AddMenuButtons(menu, login, welcome, Button<ShareButtonMainMenu>(menu, "ShareButtonMainMenu", 5f, -4f));
 
             LoginWithFacebookStartMsg start = Add<LoginWithFacebookStartMsg>(modals, "LoginWithFacebookStartMsg");
             Set(start, "animator", Animated(start.gameObject));

@@ -30,6 +30,7 @@ namespace Host
             UnityEngine.Random.InitState(seed);
             Facebook.Unity.FB.LocalPlayerName = player;
             Facebook.Unity.FB.Launch(facebookSession);
+            Application.quitRequested = false;
             Scenes.Register();
             SceneManager.LoadNow(LoaderScene);
         }
@@ -63,6 +64,11 @@ namespace Host
                     break;
                 case "show":
                     output.Write(Show());
+                    break;
+                case "focus":
+                    // The phone's focus: another app in front (off) or the game back (on).
+                    Engine.Broadcast("OnApplicationFocus", argument == "on");
+                    Engine.Frame(FrameTime);
                     break;
                 case "friends":
                     // The friends the player picks in the next invite dialog.
@@ -181,6 +187,15 @@ namespace Host
                     text.AppendLine(line.ToString());
                 }
                 text.AppendLine("last spin won: " + GamesClasses.ReelsPayout.getLastSpinWinAmount());
+            }
+            StringBuilder decorations = new StringBuilder();
+            foreach (GameObject decoration in GameObject.FindGameObjectsWithTag("Decoration"))
+            {
+                decorations.Append(" " + decoration.name + " " + decoration.GetComponent<Animator>().GetInteger("state"));
+            }
+            if (decorations.Length > 0)
+            {
+                text.AppendLine("decorations (state):" + decorations);
             }
             if (UnityEngine.Object.FindObjectOfType<BonusSceneController>() != null)
             {

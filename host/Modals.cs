@@ -66,9 +66,9 @@ namespace Host
             Set(daily, "mDailyRewardPannel", welcome);
             daily.dailyRewardTimer = UIText(daily.gameObject, "DailyRewardTimer");
             daily.misteryRewardTimer = UIText(daily.gameObject, "MisteryRewardTimer");
-            RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 7f, 2f);
+            RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 5f, 4f);
             Child(rate.gameObject, "Particles", typeof(ParticleSystem));
-            AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 7f, 0f), rate);
+            AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 3f, 4f), rate);
             return modals;
         }
     }

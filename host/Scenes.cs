@@ -75,12 +75,16 @@ namespace Host
             BuildFacebook(mainMenu, modals);
             BuildLeaderboard(modals);
             GameObject gameScene = BuildGameScene();
-            BuildTransitions(mainMenu);
+            GameSceneTransitions transitions = BuildTransitions(mainMenu);
+            Fill(mainMenu);
+            Fill(gameScene);
+            // The decorations take some of the sounds filled above; their own fields are filled after.
+            BuildDecorations(mainMenu, gameScene, transitions);
             Fill(mainMenu);
             Fill(gameScene);
         }
 
-        static void BuildTransitions(GameObject mainMenu)
+        static GameSceneTransitions BuildTransitions(GameObject mainMenu)
         {
             GameObject go = new GameObject("GameSceneTransitions");
             Animator animator = Animated(go);
@@ -95,6 +99,7 @@ namespace Host
             transitions.doubleGamePrefab = BuildDoubleGame();
             transitions.bonusGamePrefab = BuildBonusGame();
             Fill(go);
+            return transitions;
         }
 
         static GameObject BuildMainMenu()
@@ -106,6 +111,8 @@ namespace Host
             {
                 levels[i] = Button<LevelButtonMainMenu>(menu, "Level" + (i + 1) + "Button", -4f + 4f * i, 0f);
                 levels[i].mType = (LevelBtnTypes)i;
+                levels[i].GetComponent<BoxCollider2D>().size = Vector2.one;
+                Sprited(levels[i].gameObject);
             }
             StopSoundsButtonMainMenu sound = Button<StopSoundsButtonMainMenu>(menu, "StopSoundsButtonMainMenu", 7f, 4f);
             Add<SpriteRenderer>(sound.gameObject, "NormalStateBtn");
@@ -129,11 +136,11 @@ namespace Host
             return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
         }
 
-        /// <summary>The lock of a later slot's level button: its progress label and, while the slot is
+        /// <summary>The lock on a later slot's level button: its progress label and, while the slot is
         /// locked, a panel over the button whose own button opens the quick unlock offer.</summary>
         static GButton SceneLock(GameObject menu, int slot)
         {
-            SceneLock sceneLock = Add<SceneLock>(menu, "SceneLock" + (slot + 1));
+            SceneLock sceneLock = Add<SceneLock>(menu.transform.Find("Level" + (slot + 1) + "Button").gameObject, "SceneLock" + (slot + 1));
             sceneLock.mLockType = (GameScenes)slot;
             sceneLock.sceneUnlcokedRibbons = new GameObject[0];
             sceneLock.mProgressObj = Child(sceneLock.gameObject, "Progress" + (slot + 1));
@@ -186,7 +193,14 @@ namespace Host
             SpinButton spin = Button<SpinButton>(buttons, "SpinButton", 6f, -4f);
             Animated(spin.gameObject);
             spin.girlObject = Child(buttons, "Girl");
-            Animated(spin.girlObject);
+            // The girl drinks (State 1) or finds no drink (State 2) for a while; leaving that clip sets State back.
+            Animator girl = Animated(spin.girlObject);
+            for (int state = 1; state <= 2; state++)
+            {
+                girl.OnParameter("State", state, 0f, null, "Drink" + state);
+                girl.OnParameter("State", state, 2f, null, "Default");
+                girl.AddStateBehaviour("Drink" + state, new CoctaiGirlBehaviour());
+            }
             spin.pressTheSpinHelper = Add<HelperHand>(buttons, "PressTheSpinHelper");
             Animated(spin.pressTheSpinHelper.gameObject);
             spin.pressTheSpinHelper.gameObject.AddComponent<ParticleSystem>();
@@ -354,7 +368,14 @@ namespace Host
                 fruits[i] = fruit.AddComponent<WinSymbol>();
                 fruits[i].mSymbolID = (SymbolID)(i + 1);
                 GameObject visual = Child(fruit, "Visual", typeof(SpriteRenderer));
-                Animated(visual);
+                // Each AnimState clip plays once and, on leaving, sets AnimState back to idle.
+                Animator animator = Animated(visual);
+                foreach (int state in new[] { 1, 4, 5, 6 })
+                {
+                    animator.OnParameter("AnimState", state, 0f, null, "Anim" + state);
+                    animator.OnParameter("AnimState", state, 1f, null, "Empty");
+                    animator.AddStateBehaviour("Anim" + state, new WinsSymbolBehaviour());
+                }
                 Child(fruit, "Particles", typeof(ParticleSystem));
                 Engine.MakeAsset(fruit);
             }

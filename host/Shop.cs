@@ -72,7 +72,7 @@ namespace Host
             }
             CloseButton<ClosePurchasesButton>(shop.gameObject, "ClosePurchasesButton");
 
-            ShoppingButtonMainMenu shopping = Button<ShoppingButtonMainMenu>(menu, "ShoppingButtonMainMenu", 7f, -2f);
+            ShoppingButtonMainMenu shopping = Button<ShoppingButtonMainMenu>(menu, "ShoppingButtonMainMenu", 7f, -4f);
             TotalBombsMainMenu bombs = Add<TotalBombsMainMenu>(menu, "TotalBombsMainMenu");
             bombs.mDisplayedBombsTMP = Label(bombs.gameObject, "TotalBombs");
             Child(bombs.gameObject, "Particles", typeof(ParticleSystem));

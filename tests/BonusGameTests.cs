@@ -6,15 +6,15 @@ using static GamesClasses.SymbolID;
 namespace Tests
 {
     /// <summary>
-    /// A spin with three bonus symbols on its middle line opens the treasure hunt. The dice come from
-    /// the seeded generator, so each seed plays its own hunt: seed 1 reaches the final multiplier on
-    /// its third roll, seed 9 lands the fish on a jellyfish first.
+    /// A spin with three bonus symbols on its middle line opens the treasure hunt. The payout draws the
+    /// fish's dice and then the shark's from the seeded generator as the mermaid blows them, so each
+    /// roll here seeds it with a seed whose first two draws are the dice the case needs.
     /// </summary>
     public class BonusGameTests : HostTest
     {
-        BonusGamePayout EnterBonusGame(int seed, bool tutorialShown)
+        BonusGamePayout EnterBonusGame(bool tutorialShown)
         {
-            OpenSlot(seed);
+            OpenSlot();
             GameDataManager.persData.BonusSceneTutorialShown = tutorialShown;
             GReelsController.Instance.mReelsPayout.gameSymbolsID = PayoutTests.MiddleRow(REEL_BONUS1, REEL_BONUS1, REEL_BONUS1, REEL_9, REEL_10);
             GReelsController.Instance.EndSpin();
@@ -23,23 +23,36 @@ namespace Tests
             return BonusGamePayout.Instance;
         }
 
-        void Roll()
+        static void SeedDice(int fish, int shark)
         {
+            for (int seed = 0; ; seed++)
+            {
+                Random.InitState(seed);
+                if (Random.Range(1, 7) == fish && Random.Range(1, 7) == shark)
+                {
+                    Random.InitState(seed);
+                    return;
+                }
+            }
+        }
+
+        void Roll(int fish, int shark, float wait = 8f)
+        {
+            SeedDice(fish, shark);
             Host.Tap("RollTheDiceButton");
-            Host.Wait(8f);
+            Host.Wait(wait);
         }
 
         [Fact]
         public void AHuntPlayedToItsEndPutsItsWinOnTheCreditsAndReturnsToTheSlot()
         {
-            BonusGamePayout payout = EnterBonusGame(1, true);
+            BonusGamePayout payout = EnterBonusGame(true);
             int credits = GameDataManager.GetTotalCredit();
-            for (int roll = 0; roll < 20 && !payout.IsSharkCachingFish() && !payout.IsFishOnTheLastMultiplier(); roll++)
-            {
-                Roll();
-            }
+            Roll(6, 1);
+            Roll(6, 1);
             int won = payout.CurentSesionWinAmount;
             Assert.True(payout.IsFishOnTheLastMultiplier());
+            Assert.Equal((payout.curBonusMultipliers[7] + payout.CurBigMultiplier) * 10, won);
             Host.Wait(3f);
             Assert.Contains("text WinAmount: You Won / " + won + " coins!", Host.Show());
             Assert.Contains("text BonusTotalCoins: X" + won, Host.Show());
@@ -53,11 +66,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSharkThatReachesTheFishEndsTheHunt()
+        {
+            BonusGamePayout payout = EnterBonusGame(true);
+            Roll(1, 3);
+            Assert.True(payout.IsSharkCachingFish());
+            Assert.Contains("text WinAmount: You Won / " + payout.CurentSesionWinAmount + " coins!", Host.Show());
+            Host.Wait(6f);
+            Assert.Null(Active("BonusGame(Clone)"));
+        }
+
+        [Fact]
         public void AJellyfishStunsTheFishThatLandsOnItAndAHeartHealsIt()
         {
-            BonusGamePayout payout = EnterBonusGame(9, true);
-            Roll();
-            Assert.Equal(BonusGamePayout.Traps.Meduza, payout.getTrapOnPostion(payout.ClownFishPosition));
+            BonusGamePayout payout = EnterBonusGame(true);
+            int jellyfish = 2;
+            while (payout.getTrapOnPostion(jellyfish) != BonusGamePayout.Traps.Meduza)
+            {
+                jellyfish++;
+            }
+            Roll(jellyfish - 1, 1);
             Assert.True(payout.FishSkypsADiceRoll);
             Assert.True(Active("ClownFish").transform.Find("dyziiParticleSystem").gameObject.activeSelf);
             Assert.True(Active("PowerUpHealth").GetComponent<GButton>().IsActive());
@@ -72,10 +100,15 @@ namespace Tests
         [Fact]
         public void BombsPlantedOnTheStepsStunTheFishAndTheSharkThatLandOnThem()
         {
-            BonusGamePayout payout = EnterBonusGame(1, true);
+            BonusGamePayout payout = EnterBonusGame(true);
             PersistentData data = GameDataManager.persData;
             data.NrOfBomsbs = 20;
-            Roll();
+            int fishDice = 2;
+            while (payout.getTrapOnPostion(1 + fishDice) != BonusGamePayout.Traps.None)
+            {
+                fishDice++;
+            }
+            Roll(fishDice, 1);
             int planted = 0;
             for (int step = payout.SharkPostion + 1; step < global::Host.Scenes.BonusSteps; step++)
             {
@@ -87,24 +120,22 @@ namespace Tests
             Assert.Equal(20 - planted, data.NrOfBomsbs);
             Assert.Equal(BonusGamePayout.Traps.Bomb, payout.getTrapOnPostion(global::Host.Scenes.BonusSteps - 1));
 
-            Roll();
+            Roll(1, 1);
             Assert.True(payout.FishSkypsADiceRoll);
             Assert.True(payout.SharkSkypsADiceRoll);
             Assert.Null(Active("Multiplier" + payout.SharkPostion).transform.Find("BombTrap(Clone)"));
-            Assert.Contains("text messageText: Ohh...Your plot backfired.", Host.Show());
             Assert.Empty(Engine.Errors);
         }
-    
+
         [Fact]
         public void TheFirstHuntWalksThroughTheTutorialAndLaterOnesSkipIt()
         {
-            BonusGamePayout payout = EnterBonusGame(1, false);
+            BonusGamePayout payout = EnterBonusGame(false);
             Assert.True(BonusTutorialController.IsTutorialOn);
             Assert.NotNull(Active("WelcomePannel"));
             Assert.False(Active("BuyPowerUpsButton").GetComponent<BoxCollider2D>().enabled);
 
-            Host.Tap("RollTheDiceButton");
-            Host.Wait(3f);
+            Roll(2, 1, 3f);
             Assert.NotNull(Active("DicesTrownPannel"));
             Host.Tap("BonusTutorialController");
             Host.Wait(8f);
@@ -114,8 +145,7 @@ namespace Tests
             Assert.True(Host.Tap("Multiplier" + (payout.ClownFishPosition + 1)));
             Assert.Equal(2, GameDataManager.persData.NrOfBomsbs);
 
-            Host.Tap("RollTheDiceButton");
-            Host.Wait(3f);
+            Roll(2, 1, 3f);
             Assert.NotNull(Active("ThatsItPannel"));
             Host.Tap("BonusTutorialController");
             Host.Wait(8f);

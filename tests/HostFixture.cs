@@ -30,13 +30,16 @@ namespace Tests
         /// the test says otherwise.</summary>
         protected void Start(int seed = 1, bool facebookSession = true)
         {
-            // Each start is a new run of the game: what the game keeps in statics, the store connection
-            // and the wins not yet sent to the server, starts anew, as at every launch.
+            // Each start is a new run of the game: what the game keeps in statics (the store connection,
+            // the wins not yet sent to the server, the queued modals, the spin under way) starts anew,
+            // as at every launch.
             ResetStatic(typeof(Purchaser), "m_StoreController", null);
             ResetStatic(typeof(Purchaser), "m_StoreExtensionProvider", null);
             ResetStatic(typeof(StatisticsManager), "playerWonAmount", 0);
             ResetStatic(typeof(StatisticsManager), "sentWinAmount", 0);
             UpdatePlayerScore.lastDisplayedScore = null;
+            ResetStatic(typeof(ModalaDialogController), "messageQue", new System.Collections.Generic.Dictionary<ModalaDialogController.ModalType, IModalPannel>());
+            ResetStatic(typeof(SpinButton), "isSpinning", false);
             Host.Start(PrefsFile, seed, "Tester", facebookSession);
             // A returning player's daily reward: a new player's first one comes five seconds of the
             // real clock in, however much game time the test runs.

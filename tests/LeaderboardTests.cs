@@ -72,6 +72,7 @@ namespace Tests
 
             Host.Wait(900f);
             Assert.Contains("You are now number 1 in the Daily Leaderboard!", Host.Show());
+            Host.Tap("PlaceOkButton");
         }
 
         [Fact]

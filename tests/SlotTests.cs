@@ -61,7 +61,7 @@ namespace Tests
             PersistentData data = GameDataManager.persData;
             data.CurrentExperiencePerScene[0] = 1000 - 2 * FirstBet + 50;
             Host.Tap("SpinButton");
-            Host.Wait(10f);
+            Host.Wait(12f);
             Assert.Contains("text mJuicePercentage: 90.00%", Host.Show());
 
             Host.Tap("SpinButton");

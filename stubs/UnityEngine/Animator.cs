@@ -42,6 +42,7 @@ namespace UnityEngine
         static readonly Dictionary<int, string> hashNames = new Dictionary<int, string>();
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly List<ClipEvent> clipEvents = new List<ClipEvent>();
+        readonly Dictionary<string, List<StateMachineBehaviour>> stateBehaviours = new Dictionary<string, List<StateMachineBehaviour>>();
         string state = string.Empty;
 
         public static int StringToHash(string name)
@@ -101,6 +102,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Stand-in only: a behaviour of the controller's state, told when the animator leaves that state.</summary>
+        public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
+        {
+            List<StateMachineBehaviour> behaviours;
+            if (!stateBehaviours.TryGetValue(stateName, out behaviours))
+            {
+                stateBehaviours[stateName] = behaviours = new List<StateMachineBehaviour>();
+            }
+            behaviours.Add(behaviour);
+        }
+
         internal void Enter()
         {
             Fire(null, state);
@@ -118,7 +130,16 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
+            string left = state;
             state = stateName;
+            List<StateMachineBehaviour> behaviours;
+            if (left != stateName && stateBehaviours.TryGetValue(left, out behaviours))
+            {
+                foreach (StateMachineBehaviour behaviour in behaviours)
+                {
+                    behaviour.OnStateExit(this, new AnimatorStateInfo { stateName = left }, layer);
+                }
+            }
             Fire(null, stateName);
         }
 
