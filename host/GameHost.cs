@@ -188,6 +188,15 @@ namespace Host
                 }
                 text.AppendLine("last spin won: " + GamesClasses.ReelsPayout.getLastSpinWinAmount());
             }
+            StringBuilder playing = new StringBuilder();
+            foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+            {
+                if (source.isPlaying)
+                {
+                    playing.Append(" " + source.name);
+                }
+            }
+            text.AppendLine("playing:" + playing);
             StringBuilder decorations = new StringBuilder();
             foreach (GameObject decoration in GameObject.FindGameObjectsWithTag("Decoration"))
             {

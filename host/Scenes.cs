@@ -96,6 +96,11 @@ namespace Host
             animator.OnParameter("state", 0, 0f, null, "Empty");
             GameSceneTransitions transitions = go.AddComponent<GameSceneTransitions>();
             transitions.mainMenuObject = mainMenu;
+            // The menu's and the slot's music loops.
+            transitions.SoundMainMenuLoop = Child(go, "SoundMainMenuLoop", typeof(AudioSource)).GetComponent<AudioSource>();
+            transitions.SoundMainMenuLoop.clip = new AudioClip();
+            transitions.SoundSceneLoop = Child(go, "SoundSceneLoop", typeof(AudioSource)).GetComponent<AudioSource>();
+            transitions.SoundMainMenuLoop.loop = transitions.SoundSceneLoop.loop = true;
             transitions.doubleGamePrefab = BuildDoubleGame();
             transitions.bonusGamePrefab = BuildBonusGame();
             Fill(go);
@@ -160,6 +165,7 @@ namespace Host
             GameObject reelsObj = Child(scene, "Reels");
             GReelsController reels = reelsObj.AddComponent<GReelsController>();
             reels.mReelsPayout = new ReelsPayout();
+            reels.SoundSceneLoopClip = new AudioClip();
             reels.reels = new IG_Reel[5];
             GameObject ground = Child(scene, "GroundColiderPlane");
             ground.transform.position = new Vector3(0f, -3f, 0f);

@@ -21,9 +21,16 @@ public class IG_SoundManager : MonoBehaviour
 
 	private void Start()
 	{
-		// Start always resets both volumes to full and saves them, replacing any stored value.
-		this.SetMusicVolume(1f);
-		this.SetSoundEffectsVolume(1f);
+		// The volumes saved by an earlier run are restored; a first run starts at full volume.
+		if (PlayerPrefs.HasKey("elvaLia_MusicVolume"))
+		{
+			this.SetAllVolume();
+		}
+		else
+		{
+			this.SetMusicVolume(1f);
+			this.SetSoundEffectsVolume(1f);
+		}
 	}
 
 	public void PlaySound(string soundName)
@@ -69,8 +76,7 @@ public class IG_SoundManager : MonoBehaviour
 
 	public void SetSoundEffectsVolume(float newVolume)
 	{
-		// Stops at Count - 1, so the last source in the list keeps its volume.
-		for (int i = 0; i < this.allSoundEffects.Count - 1; i++)
+		for (int i = 0; i < this.allSoundEffects.Count; i++)
 		{
 			this.allSoundEffects[i].volume = newVolume;
 		}
@@ -79,7 +85,7 @@ public class IG_SoundManager : MonoBehaviour
 
 	public void SetMusicVolume(float newVolume)
 	{
-		for (int i = 0; i < this.allMusic.Count - 1; i++)
+		for (int i = 0; i < this.allMusic.Count; i++)
 		{
 			this.allMusic[i].volume = newVolume;
 		}

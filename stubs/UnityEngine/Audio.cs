@@ -1,4 +1,5 @@
-// Stand-in for Unity's audio: an AudioSource keeps its clip and playing state; no sound is played.
+// Stand-in for Unity's audio: an AudioSource keeps its clip and playing state, and a clip that does not
+// loop ends after its length; no sound is played.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -17,10 +18,29 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
+        int plays;
+
+        /// <summary>As in Unity, a source without a clip plays nothing, and a clip that does not loop ends
+        /// after its length.</summary>
         public void Play()
         {
+            if (clip == null)
+            {
+                return;
+            }
             isPlaying = true;
             paused = false;
+            int play = ++plays;
+            if (!loop)
+            {
+                Engine.After(this, clip.length, () =>
+                {
+                    if (plays == play && !paused)
+                    {
+                        isPlaying = false;
+                    }
+                });
+            }
         }
 
         public void PlayDelayed(float delay)
