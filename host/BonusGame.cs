@@ -83,7 +83,9 @@ namespace Host
             board.fishController = Swimmer<ClownFish>(root, "ClownFish", "BGFish", StepDistance);
             board.sharkController = Swimmer<Shark>(root, "SharkRoot", "BGShark", 0f);
             board.sharkController.gameObject.AddComponent<BoxCollider2D>();
+            // The camera follows the fish while it swims; between rolls the player drags it along the board.
             CameraFallow camera = Add<CameraFallow>(root, "BonusCamera");
+            camera.gameObject.AddComponent<CameraDrag>();
             camera.transform.position = new Vector3(StepDistance, 0f, -10f);
 
             // The mermaid is the roll button; her rise clip ends by blowing the dice.
