@@ -64,8 +64,9 @@ namespace Host
                 Animated(step.gameObject);
                 Label(step.gameObject, "MultiplierValue" + i);
                 Child(step.gameObject, "Bubble");
-                Child(step.gameObject, "StepMarker").tag = "BGMultiplierStep";
-                Box(step.transform.Find("StepMarker").gameObject, false);
+                GameObject marker = Child(step.gameObject, "StepMarker");
+                marker.tag = "BGMultiplierStep";
+                Box(marker, false);
                 Set(step, "_spriteInactive", Child(step.gameObject, "Inactive", typeof(SpriteRenderer)));
                 board.mMiniGameMultipiers[i] = step;
             }

@@ -58,7 +58,7 @@ namespace Host
 
         static void BuildDecorations(GameObject menu, GameObject gameScene, GameSceneTransitions transitions)
         {
-            Camera camera = MainCamera();
+            Camera camera = UnityEngine.Camera.main;
             GameObject menuBack = Child(menu, "MenuDecorations");
             Decoration<BackgroundAirBalloon>(menuBack, "AirBalloon", 1, 2, 3);
             Decoration<BackgroundShip>(menuBack, "Ship", 1, 2).gameObject.AddComponent<LayerOrder>();
@@ -125,17 +125,12 @@ namespace Host
             Set(follow, "target", fish.transform);
             IG_SoundManager sounds = new GameObject("IG_SoundManager").AddComponent<IG_SoundManager>();
             sounds.allMusic = new List<AudioSource> { transitions.SoundMainMenuLoop, transitions.SoundSceneLoop };
-            sounds.allSoundEffects = new List<AudioSource> { FindObject<BigWinController>().SoundBigWin, FindObject<PlaneScript>().SoundPlane };
+            sounds.allSoundEffects = new List<AudioSource> { Object.FindObjectOfType<BigWinController>().SoundBigWin, Object.FindObjectOfType<PlaneScript>().SoundPlane };
             new GameObject("PhoneBackButton", typeof(PhoneBackButton), typeof(AppPaused));
             AddMenuButtons(menu, Button<CloseGameButton>(menu, "CloseGameButton", -7f, 4f));
             Button test = Add<Button>(menu, "TesButton");
             test.onClick.AddListener(test.gameObject.AddComponent<TesButton>().Trigger);
             Fill(new GameObject("Utils", typeof(Utils)));
-        }
-
-        static T FindObject<T>() where T : Component
-        {
-            return (T)Object.FindObjectOfType(typeof(T));
         }
     }
 }

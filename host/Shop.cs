@@ -9,11 +9,6 @@ namespace Host
 {
     public static partial class Scenes
     {
-        static Camera MainCamera()
-        {
-            return GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
-        }
-
         /// <summary>A product's button: its title, price and description in the look of each state of
         /// the button, normal, pressed and inactive.</summary>
         static PurchaseButtonMainMenu ProductButton(GameObject parent, string name, PurchaseBtnTypes type, float x)
@@ -45,7 +40,7 @@ namespace Host
             T close = Button<T>(parent, name, 7f, 3f);
             close.transform.position += new Vector3(0f, 0f, -2f);
             Add<SpriteRenderer>(close.gameObject, "Sprite").sprite = BlankSprite();
-            Set(close, "cam", MainCamera());
+            Set(close, "cam", UnityEngine.Camera.main);
             return close;
         }
 
@@ -62,9 +57,9 @@ namespace Host
             animator.OnParameter("state", 2, 0.5f, "SetInactive", "Hide");
             InAppPurchaseBackgroundPanel background = Add<InAppPurchaseBackgroundPanel>(shop.gameObject, "InAppPurchaseBackgroundPanel");
             background.gameObject.AddComponent<SpriteRenderer>().sprite = BlankSprite();
-            background.cam = MainCamera();
+            background.cam = UnityEngine.Camera.main;
             IAPPurchaseButtons row = Add<IAPPurchaseButtons>(shop.gameObject, "IAPPurchaseButtons");
-            row.cam = MainCamera();
+            row.cam = UnityEngine.Camera.main;
             row.inAppPurchaseBtns = new GameObject[5];
             for (int i = 0; i < row.inAppPurchaseBtns.Length; i++)
             {
