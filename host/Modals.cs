@@ -61,14 +61,14 @@ namespace Host
             UIButton(rateRow, "RewardsInfoRateButton", rewards.RateGame);
             Fill(modals);
 
-            // The menu's timers of the daily and mystery rewards, its rewards and rate buttons.
+            // The menu's timers of the daily and mystery rewards, its rewards, rate and other-games buttons.
             DailyRewardUpdate daily = Add<DailyRewardUpdate>(menu, "DailyRewardUpdate");
             Set(daily, "mDailyRewardPannel", welcome);
             daily.dailyRewardTimer = UIText(daily.gameObject, "DailyRewardTimer");
             daily.misteryRewardTimer = UIText(daily.gameObject, "MisteryRewardTimer");
             RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 5f, 4f);
             Child(rate.gameObject, "Particles", typeof(ParticleSystem));
-            AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 3f, 4f), rate);
+            AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 3f, 4f), rate, Button<OtherGamesButton>(menu, "OtherGamesButton", 1f, 4f));
             return modals;
         }
     }

@@ -382,7 +382,20 @@ namespace Host
                     animator.OnParameter("AnimState", state, 1f, null, "Empty");
                     animator.AddStateBehaviour("Anim" + state, new WinsSymbolBehaviour());
                 }
+                // The clip of a fruit that reaches the bottle ends by sending it back.
+                visual.AddComponent<FruitsAnimatorScript>();
+                animator.OnParameter(null, "FruitGoesInBottle", 0.5f, "SendToPool", null);
                 Child(fruit, "Particles", typeof(ParticleSystem));
+                if (fruits[i].mSymbolID == SymbolID.REEL_BONUS1)
+                {
+                    // The bonus symbol's win clip starts and stops its sparkle.
+                    BosnusSymbol bonus = visual.AddComponent<BosnusSymbol>();
+                    bonus.mParticleSystem = Child(fruit, "BonusParticles", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+                    bonus.SoundBonusSymbolPS = Child(fruit, "SoundBonusSymbolPS", typeof(AudioSource)).GetComponent<AudioSource>();
+                    bonus.SoundBonusSymbolPS.clip = new AudioClip { length = 2f };
+                    animator.OnParameter("AnimState", 5, 0f, "playParticleSystem", null);
+                    animator.OnParameter("AnimState", 5, 1f, "stopParticleSystem", null);
+                }
                 Engine.MakeAsset(fruit);
             }
             cubePrefab = Cube<IceCubeScript>("CubeFruitFalling", PoolableObjectsType.CubeFruitFalling, fruits);

@@ -114,6 +114,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TheOtherGamesButtonOpensTheOtherGamesPageAndTheRateOfferIsNotGivenAfterIt()
+        {
+            Start();
+            Host.Wait(2f);
+            System.IO.StringWriter console = new System.IO.StringWriter();
+            System.IO.TextWriter standard = Console.Out;
+            Console.SetOut(console);
+            try
+            {
+                Host.Tap("OtherGamesButton");
+            }
+            finally
+            {
+                Console.SetOut(standard);
+            }
+            Assert.Contains("[url] opened https://play.google.com/store/apps/details?id=", console.ToString());
+
+            Host.Tap("RewardButtonMainMenu");
+            Host.Wait(1f);
+            Assert.NotNull(Active("RewardsInfoController"));
+            Assert.Null(Active("RewardsInfoRateButton"));
+        }
+
+        [Fact]
         public void TheRateOfferMarksTheGameRatedForGoodAndIsNotOfferedAgain()
         {
             OpenSlot();

@@ -31,7 +31,7 @@ namespace Tests
         [Fact]
         public void ASpinTakesTheBetDrawsFromTheStripsAndCreditsTheWin()
         {
-            OpenSlot(seed: 7);
+            OpenSlot(seed: 5);
             GReelsController reels = GReelsController.Instance;
             SymbolID[][] before = reels.mReelsPayout.gameSymbolsID;
 
@@ -51,6 +51,8 @@ namespace Tests
             Host.Tap("SpinButton");
             Host.Wait(10f);
             Assert.NotSame(drawn, reels.mReelsPayout.gameSymbolsID);
+            // The first spin's won fruits flew to the bottle at this spin and are gone; the reels' 15 are left.
+            Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<WinSymbol>().Length);
             Assert.Empty(Engine.Errors);
         }
 
