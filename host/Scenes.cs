@@ -390,8 +390,8 @@ namespace Host
                 {
                     // The bonus symbol's win clip starts and stops its sparkle.
                     BosnusSymbol bonus = visual.AddComponent<BosnusSymbol>();
-                    bonus.mParticleSystem = Child(fruit, "BonusParticles", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-                    bonus.SoundBonusSymbolPS = Child(fruit, "SoundBonusSymbolPS", typeof(AudioSource)).GetComponent<AudioSource>();
+                    bonus.mParticleSystem = Add<ParticleSystem>(fruit, "BonusParticles");
+                    bonus.SoundBonusSymbolPS = Add<AudioSource>(fruit, "SoundBonusSymbolPS");
                     bonus.SoundBonusSymbolPS.clip = new AudioClip { length = 2f };
                     animator.OnParameter("AnimState", 5, 0f, "playParticleSystem", null);
                     animator.OnParameter("AnimState", 5, 1f, "stopParticleSystem", null);
