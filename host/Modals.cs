@@ -21,6 +21,15 @@ namespace Host
             Add<Button>(parent, name).onClick.AddListener(onClick);
         }
 
+        /// <summary>A panel's row, set on the panel's field of that name, with its text inside it and its button.</summary>
+        static void Row(Component panel, string row, string text, string button, UnityAction onClick)
+        {
+            GameObject rowObject = Child(panel.gameObject, row);
+            Set(panel, row, rowObject);
+            Set(panel, text, UIText(rowObject, text));
+            UIButton(rowObject, button, onClick);
+        }
+
         static void AddMenuButtons(GameObject menu, params GButton[] buttons)
         {
             MainMenuButtonSet buttonSet = menu.GetComponent<MainMenuButtonSet>();
@@ -56,9 +65,12 @@ namespace Host
             rewards.gameObject.AddComponent<CanvasGroup>();
             Set(rewards, "animator", Animated(rewards.gameObject));
             UIButton(rewards.gameObject, "RewardsInfoCancelButton", rewards.Cancel);
-            GameObject rateRow = Child(rewards.gameObject, "rateGameRow");
-            Set(rewards, "rateGameRow", rateRow);
-            UIButton(rateRow, "RewardsInfoRateButton", rewards.RateGame);
+            Row(rewards, "rateGameRow", "rateRowText", "RewardsInfoRateButton", rewards.RateGame);
+            Row(rewards, "loginWithFacebookRow", "logInWithFacebook", "RewardsInfoLoginButton", rewards.LoginWithFacebook);
+            Row(rewards, "inviteFacebookFriendsRow", "inviteFacebookText", "RewardsInfoInviteButton", rewards.InviteFacebookFriends);
+            Row(rewards, "shareGameFacebookRow", "shareGameText", "RewardsInfoShareButton", rewards.ShareGame);
+            // The panel has no row for buying coins: its button is on the panel itself.
+            UIButton(rewards.gameObject, "RewardsInfoBuyCoinsButton", rewards.BuyCoins);
             Fill(modals);
 
             // The menu's timers of the daily and mystery rewards, its rewards, rate and other-games buttons.

@@ -288,14 +288,11 @@ namespace Host
             outOfCredit.gameObject.AddComponent<CanvasGroup>();
             Set(outOfCredit, "animator", Animated(outOfCredit.gameObject));
             UIButton(outOfCredit.gameObject, "OutOfCreditCancelButton", outOfCredit.Cancel);
-            Set(outOfCredit, "rateGameRow", Child(outOfCredit.gameObject, "rateGameRow"));
-            UIButton(outOfCredit.transform.Find("rateGameRow").gameObject, "OutOfCreditRateButton", outOfCredit.RateGame);
-            Set(outOfCredit, "loginWithFacebookRow", Child(outOfCredit.gameObject, "loginWithFacebookRow"));
-            UIButton(outOfCredit.transform.Find("loginWithFacebookRow").gameObject, "OutOfCreditLoginButton", outOfCredit.LoginWithFacebook);
-            Set(outOfCredit, "inviteFacebookFriendsRow", Child(outOfCredit.gameObject, "inviteFacebookFriendsRow"));
-            UIButton(outOfCredit.transform.Find("inviteFacebookFriendsRow").gameObject, "OutOfCreditInviteButton", outOfCredit.InviteFacebookFriends);
-            Set(outOfCredit, "shareGameFacebookRow", Child(outOfCredit.gameObject, "shareGameFacebookRow"));
-            UIButton(outOfCredit.transform.Find("shareGameFacebookRow").gameObject, "OutOfCreditShareButton", outOfCredit.ShareGame);
+            Row(outOfCredit, "rateGameRow", "rateRowText", "OutOfCreditRateButton", outOfCredit.RateGame);
+            Row(outOfCredit, "loginWithFacebookRow", "logInWithFacebook", "OutOfCreditLoginButton", outOfCredit.LoginWithFacebook);
+            Row(outOfCredit, "inviteFacebookFriendsRow", "inviteFacebookText", "OutOfCreditInviteButton", outOfCredit.InviteFacebookFriends);
+            Row(outOfCredit, "shareGameFacebookRow", "shareGameText", "OutOfCreditShareButton", outOfCredit.ShareGame);
+            Row(outOfCredit, "buyCoinsRow", "buyCoinsText", "OutOfCreditBuyCoinsButton", outOfCredit.BuyCoins);
             // The slot's rate button, that a won bonus or double game brings up.
             RateButtonMainMenu gameRate = Button<RateButtonMainMenu>(bigWin.gameObject, "GameRateButton", 5f, 2f);
             Child(gameRate.gameObject, "Particles", typeof(ParticleSystem));

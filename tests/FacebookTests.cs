@@ -62,6 +62,29 @@ namespace Tests
         }
 
         [Fact]
+        public void TheRewardsPanelsLoginRowLogsInAndThePanelThenListsTheInviteAndShareRows()
+        {
+            Start(facebookSession: false);
+            Host.Wait(2f);
+            Host.Tap("StartMsgCancelButton");
+            Host.Wait(1f);
+            Host.Tap("RewardButtonMainMenu");
+            Host.Wait(1f);
+            string panel = Host.Show();
+            Assert.Contains("text logInWithFacebook:", panel);
+            Assert.DoesNotContain("text inviteFacebookText:", panel);
+            Assert.DoesNotContain("text shareGameText:", panel);
+
+            Host.Tap("RewardsInfoLoginButton");
+            Host.Wait(1f);
+            Assert.Equal(RewardsValue.FirstFacebookLoginReward, CloseAlert("Facebook Login"));
+            panel = Host.Show();
+            Assert.DoesNotContain("text logInWithFacebook:", panel);
+            Assert.Contains("text inviteFacebookText:", panel);
+            Assert.Contains("text shareGameText:", panel);
+        }
+
+        [Fact]
         public void WithoutALoginTheGamePlaysAndOffersTheLogin()
         {
             Start(facebookSession: false);

@@ -58,6 +58,23 @@ namespace Tests
             Host.Wait(2f);
         }
 
+        /// <summary>What the stand-ins print to the console while action runs.</summary>
+        protected static string ConsoleOf(Action action)
+        {
+            StringWriter console = new StringWriter();
+            TextWriter standard = Console.Out;
+            Console.SetOut(console);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(standard);
+            }
+            return console.ToString();
+        }
+
         protected static GameObject Active(string name)
         {
             return GameObject.Find(name);

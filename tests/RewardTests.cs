@@ -118,18 +118,7 @@ namespace Tests
         {
             Start();
             Host.Wait(2f);
-            System.IO.StringWriter console = new System.IO.StringWriter();
-            System.IO.TextWriter standard = Console.Out;
-            Console.SetOut(console);
-            try
-            {
-                Host.Tap("OtherGamesButton");
-            }
-            finally
-            {
-                Console.SetOut(standard);
-            }
-            Assert.Contains("[url] opened https://play.google.com/store/apps/details?id=", console.ToString());
+            Assert.Contains("[url] opened https://play.google.com/store/apps/details?id=", ConsoleOf(() => Host.Tap("OtherGamesButton")));
 
             Host.Tap("RewardButtonMainMenu");
             Host.Wait(1f);

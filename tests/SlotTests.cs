@@ -98,6 +98,7 @@ namespace Tests
 
             Host.Tap("SpinButton");
             Host.Wait(1f);
+            Assert.Contains("[store] purchase of " + Purchaser.Instance.KProductIDConsumable[0] + " ($0.99) refused: not paid", ConsoleOf(() => Host.Tap("OutOfCreditBuyCoinsButton")));
 
             Assert.Equal(FirstBet - 1, GameDataManager.GetTotalCredit());
             Assert.False(SpinButton.ISSpinning);
