@@ -25,8 +25,9 @@ public class BackgroundBra : MonoBehaviour {
 	void MoveBra()
 	{
 		mAnimator.SetInteger("state", 1);
-		// A new spin within five seconds schedules a second stop, so the first stop can cut the
-		// later swing short.
+		// A new spin within five seconds replaces the pending stop, so the swing lasts five seconds
+		// from the latest spin.
+		CancelInvoke("StopBra");
 		Invoke("StopBra", 5);
 	}
 

@@ -81,8 +81,9 @@ public class BigWinController : Singleton<BigWinController>
         EventManager.StartListening (EventsInGame.WinFromFeatureGameEvent, WinFromBonusGameEvent);
     }
 
-    void Destroy()
+    public override void OnDestroy()
     {
+        base.OnDestroy();
         EventManager.StopListening (EventsInGame.WinFromFeatureGameEvent, WinFromBonusGameEvent);
     }
 
@@ -308,8 +309,8 @@ public class BigWinController : Singleton<BigWinController>
 
     void PromoteToNextScene(){
         
-        // Only big-win and free-spin timers are cancelled; other running coroutines keep going.
-        if(curentState == BingWinState.FreeSpins || curentState == BingWinState.BigWin)
+        // Every message timer is cancelled, so none can later rewrite or hide the new-slot message.
+        if(curentState != BingWinState.PromoteToNextScene)
         {
             StopAllCoroutines ();
         }

@@ -46,7 +46,7 @@ public class ExperienceBootleScale : Singleton<ExperienceBootleScale>
 
     public bool AboutToLevelUp
     {
-        get{return mAboutToPromoteLevel;}
+        get{return mAboutToLevelUp;}
     }
 
     public bool AboutToPromoteScene{
@@ -164,7 +164,7 @@ public class ExperienceBootleScale : Singleton<ExperienceBootleScale>
 		
 			BigWinController.Instance.ShowLevelUp ();
 
-			StartCoroutine(ResetLevelProperties ());
+			StartCoroutine("ResetLevelProperties");
 
 
 			bottleJuiceAnim.SetInteger (animatorStateIdHash, 1);
@@ -176,7 +176,7 @@ public class ExperienceBootleScale : Singleton<ExperienceBootleScale>
     void PromoteToNextScene(){
         mAboutToPromoteScene = true;
         StartCoroutine(ResetLevelPropertiesAtScenePromote ());
-        StopCoroutine(ResetLevelProperties());
+        StopCoroutine("ResetLevelProperties");
     }
 
 	IEnumerator ResetLevelProperties ()

@@ -39,13 +39,13 @@ public class FallingCubeFalse : IceCubeScript
             {
                 forceApplied = true;
                 timeStapForceApplied = Time.time;
-                // Impulse at a random point in the 0 to 1 cube of world space, giving each cube a
-                // different push.
-                this.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(new Vector3(UnityEngine.Random.Range(-forceValueInterval,forceValueInterval), UnityEngine.Random.Range(-forceValueInterval, forceValueInterval), UnityEngine.Random.Range(-forceValueInterval, forceValueInterval)), new Vector3(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f)), ForceMode.Impulse);
+                // Impulse at a random point up to 1 unit from the cube, giving each cube a different
+                // push.
+                this.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(new Vector3(UnityEngine.Random.Range(-forceValueInterval,forceValueInterval), UnityEngine.Random.Range(-forceValueInterval, forceValueInterval), UnityEngine.Random.Range(-forceValueInterval, forceValueInterval)), this.transform.position + new Vector3(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f)), ForceMode.Impulse);
             }
             else
             {
-                if (Time.time - timeStapForceApplied > 1)
+                if (Time.time - timeStapForceApplied > 1 && !IsInvoking("DeactivateFruit"))
                 {
                     //check if the cube that hit the false cube is aboce this cube
                     if (collisionInfo.contacts[0].point.y > this.gameObject.transform.position.y)

@@ -336,6 +336,7 @@ public class GReelsController : Singleton<GReelsController>
     {
         // Waits 2.5 seconds so the blown cubes drift before shattering.
         yield return new WaitForSeconds(TIME_SHATER_CUBES);
+        applyWindForceToCubes = false;
 
         for (int i = 0; i < tempVisibleElements.Length; i++)
         {

@@ -346,6 +346,8 @@ public class GameSceneTransitions : Singleton<GameSceneTransitions> {
     }
 
     void PlayGameLoop() {
+        // The double game has ended, so the reels are the screen again.
+        screenTransition = Transitions.OpenGameScene;
         if (!SoundManager.MUTE) {
             SoundSceneLoop.Play();
         }

@@ -11,6 +11,7 @@ public class IG_WinLine : MonoBehaviour
 	[SerializeField]
 	private GameObject _winLineSymbol;
 
+	[SerializeField]
 	private GameObject glowingMarker;
 
 	[SerializeField]

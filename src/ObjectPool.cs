@@ -47,8 +47,8 @@ public class ObjectPool : Singleton<ObjectPool> {
 	}
 
 	/// <summary>
-	/// Returns an active instance; with onlyPooled true and a pool down to its last entry, null is
-	/// returned instead of a new instance.
+	/// Returns an active instance; with onlyPooled true and an empty pool, null is returned instead
+	/// of a new instance.
 	/// </summary>
 	public GameObject GetObjectForType(PoolableObjectsType objectType, bool onlyPooled=false) {
 		GameObject obj = null;
@@ -58,7 +58,7 @@ public class ObjectPool : Singleton<ObjectPool> {
 		pooledObjects.TryGetValue(objectType, out pooledObjList);
 
 		//we remove the first from the pooling and we activate it again
-		if (pooledObjList.Count > 1) {
+		if (pooledObjList.Count > 0) {
 			obj = pooledObjList[0].gameObject;
 			pooledObjList.RemoveAt(0);
 			obj.SetActive(true);

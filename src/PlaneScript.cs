@@ -109,9 +109,8 @@ public class PlaneScript : MonoBehaviour
 
     void HidePlane()
     {
-        // StopCoroutine with a new enumerator does not match the running one; the animator state 0
-        // is what hides the banner.
-        StopCoroutine(showPlaneWinMessage());
+        // Stops the coins and free spins rotation; the animator state 0 is what hides the banner.
+        StopAllCoroutines();
 
         mAnimator.SetInteger("State", 0);
     }

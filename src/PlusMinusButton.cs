@@ -65,7 +65,8 @@ public class PlusMinusButton : GButton {
 		// First manual press stops the attention animation on both buttons and clears their
 		// pressed look.
 		if(mBtnPlusAnimator.enabled){
-			mAnimatorDeactivated = true;
+			mBtnPlus.GetComponent<PlusMinusButton>().mAnimatorDeactivated = true;
+			mBtnMinus.GetComponent<PlusMinusButton>().mAnimatorDeactivated = true;
 			mBtnPlusAnimator.enabled = false;
 			mBtnMinusAnimator.enabled = false;
 			mBtnPlus.GetComponent<PlusMinusButton>().SetPressed(false);

@@ -12,7 +12,7 @@ public class SelfActionCollection : MonoBehaviour {
 	
 	/// <summary>
 	/// Guards against starting a second timer while one is pending; cleared when the timer
-	/// finishes.
+	/// finishes or the object is disabled, which stops the timer.
 	/// </summary>
 	bool hasBeeTriggered = false;
 	public bool trigerOnStart = true;
@@ -57,6 +57,10 @@ public class SelfActionCollection : MonoBehaviour {
 	void OnEnable(){
 		if(trigerOnEnable)
 			StartDesiredBehaviur();
+	}
+
+	void OnDisable(){
+		hasBeeTriggered = false;
 	}
 	
 	IEnumerator SelfDeactivateFunction()

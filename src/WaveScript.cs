@@ -175,7 +175,7 @@ public class WaveScript : MonoBehaviour
         }
 
         // Rest height the springs pull toward.
-        baseheight = maxY - minY;
+        baseheight = maxY;
 
         int countTopVertices = 0;
         for (int i = 0; i < vertices.Length; i++)

@@ -57,6 +57,10 @@ public class WheelOfFortuneController : MonoBehaviour
         {
             mHingeJoint.enabled = true;
         }
+        else
+        {
+            mHingeJoint.enabled = false;
+        }
     }
 
     void OnEnable()

@@ -66,6 +66,11 @@ namespace Tests
             Assert.Contains("text WheelMessage: Collected <size=1.2>" + Stake + "</size> coins! / Spin the reels!", Host.Show());
             Assert.Equal(credits, GameDataManager.GetTotalCredit());
             Assert.True(Active("SpinButton").GetComponent<UnityEngine.BoxCollider2D>().enabled);
+
+            // Back at the reels, the scene music pauses with the phone's focus and comes back with it.
+            Host.Execute("focus off");
+            Host.Execute("focus on");
+            Assert.True(Active("SoundSceneLoop").GetComponent<UnityEngine.AudioSource>().isPlaying);
         }
     }
 }

@@ -45,6 +45,30 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterASlotChangeOnlyTheNewSlotCelebratesABonusWin()
+        {
+            Start();
+            GameDataManager.persData.LockedScene2 = false;
+            Host.Wait(2f);
+            Host.Tap("Level1Button");
+            Host.Wait(2f);
+            Host.Tap("MenuButton");
+            Host.Wait(2f);
+            Host.Tap("Level2Button");
+            Host.Wait(2f);
+            Host.Tap("Level2Button");
+            Host.Wait(2f);
+
+            // As the reels do when a bonus game's win comes back to them.
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            Debug.Output = log;
+            EventManager.TriggerEvent(EventsInGame.WinFromFeatureGameEvent);
+            Debug.Output = System.Console.Error;
+            Assert.Contains("text mMessage: Awesome!", Host.Show());
+            Assert.DoesNotContain("BigWinController", log.ToString());
+        }
+
+        [Fact]
         public void EachSlotEarnsItsOwnExperience()
         {
             Start();

@@ -29,6 +29,48 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSplashSwitchesItselfOffOnItsTimerAfterTheMenuCutItShort()
+        {
+            OpenSlot();
+            GameObject splash = Active("SplashEffect");
+            Host.Tap("MenuButton");
+            Host.Wait(2f);
+            Host.Tap("Level1Button");
+            Host.Wait(4f);
+            Assert.False(splash.activeSelf);
+        }
+
+        [Fact]
+        public void AWinLineBeyondThePlayedLinesSwitchesOffWithItsGlow()
+        {
+            OpenSlot();
+            IG_LineManager lines = Object.FindObjectOfType<IG_LineManager>();
+            lines.ShowWinLine(14);
+            Host.Wait(1f);
+            lines.SetNrOfLinesEnabled(14);
+            Host.Wait(1f);
+            Assert.False(Active("WinLine15").transform.Find("Line").gameObject.activeSelf);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void WaterCentredOnItsOriginRestsAtItsTopLevel()
+        {
+            Start();
+            Host.Wait(2f);
+            GameObject water = new GameObject("Water", typeof(MeshFilter));
+            Vector3[] vertices = new Vector3[16];
+            for (int i = 0; i < vertices.Length; i++)
+            {
+                vertices[i] = new Vector3(0.25f * (i / 2), i % 2 == 0 ? 0.5f : -0.5f, 0f);
+            }
+            water.GetComponent<MeshFilter>().mesh.vertices = vertices;
+            water.AddComponent<WaveScript>().waveSternth = 0f;
+            Host.Wait(5f);
+            Assert.All(water.GetComponent<MeshFilter>().mesh.vertices, v => Assert.Contains(v.y, new[] { 0.5f, -0.5f }));
+        }
+
+        [Fact]
         public void TheBackKeyClosesTheOpenPanelOrLeavesForTheMenuAndQuitsFromTheMenu()
         {
             OpenSlot();

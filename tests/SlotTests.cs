@@ -78,6 +78,18 @@ namespace Tests
             Assert.Empty(Engine.Errors);
         }
 
+        [Fact]
+        public void ThePoolHandsOutItsLastIdleObjectAndOnlyThenNothing()
+        {
+            OpenSlot();
+            // The pool keeps three idle explosions.
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.NotNull(ObjectPool.Instance.GetObjectForType(PoolableObjectsType.SmallExplosionIceFruits, true));
+            }
+            Assert.Null(ObjectPool.Instance.GetObjectForType(PoolableObjectsType.SmallExplosionIceFruits, true));
+        }
+
         static bool StandsOnStrip(SymbolID[] strip, SymbolID[] rows)
         {
             for (int stop = 0; stop < strip.Length; stop++)
