@@ -16,26 +16,28 @@ public class Bezier : MonoBehaviour
 
     void Start()
     {
-        // Groups of three points; a point count that is not a multiple of three drops the extra
-        // points.
-        curveCount = controlPoints.Length / 3;
+        // Chained curves share their end points, so n curves take 3n + 1 points; extra points are
+        // dropped.
+        curveCount = (controlPoints.Length - 1) / 3;
         interp = new GamesClasses.Interpoler(0, 1, runingTime);
     }
 
     void Update()
     {
         float t = interp.getCurentValue(Time.deltaTime);
-        // Chooses a segment start from t; with 7 points, curveCount is 2 and r goes from 0 to 1,
-        // which reads points r to r+3.
-        int r = (int)Math.Round((curveCount - 1) * t);
+        // Chooses the curve from t and the time along it; with 7 points, curveCount is 2 and the
+        // first half of t reads points 0 to 3, the second half points 3 to 6.
+        int r = Math.Min((int)(curveCount * t), curveCount - 1);
+        float curveT = curveCount * t - r;
+        r *= 3;
 
-        Vector3 interpolationPos = CalculateCubicBezierPoint(t, controlPoints[r], controlPoints[r + 1], controlPoints[r + 2], controlPoints[r + 3]);
+        Vector3 interpolationPos = CalculateCubicBezierPoint(curveT, controlPoints[r], controlPoints[r + 1], controlPoints[r + 2], controlPoints[r + 3]);
         transform.position = interpolationPos;
 
-        // t reaches 1 only at the end, and the callback keeps firing each frame afterward because
-        // nothing stops it.
+        // t reaches 1 only at the end; the script then stops, so the callback fires once.
         if((int)t ==1)
         {
+            enabled = false;
             fBezierHasReacheFinalPos();
         }
     }

@@ -160,7 +160,7 @@ public class BonusTutorialController : GButton {
 		WelcomePannel.SetActive(true);
 
 		mBuyPowerUpsButton.SetButtonActive(false);
-		mBuyPowerUpsButton.SetButtonActive(false);
+		mBombButton.SetButtonActive(false);
 	}
 
 	void TutorialActionCompleted()

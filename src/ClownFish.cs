@@ -162,7 +162,10 @@ public class ClownFish : MonoBehaviour
 	public void StartDyzziFish(bool dizy){
 		fishDice.SetFrozenDice (dizy);
 		if (dizy) {
+			// A heal's pending turn-off is dropped and its stopped particles play again.
+			CancelInvoke("DisableDziiParticleSystem");
 			dyziiParticleSystem.gameObject.SetActive (dizy);
+			dyziiParticleSystem.Play ();
 		} else {
 			dyziiParticleSystem.Stop ();
 			// The dizzy particles stop emitting first, and the object is turned off a second later

@@ -79,7 +79,9 @@ public class FinalMultiplierController : MonoBehaviour {
 						ps.Play ();
 				}
 		// soapBuble is set only if a child named SoapBubleFlickering exists.
-		soapBuble.SetActive (false);
+		if (soapBuble != null) {
+			soapBuble.SetActive (false);
+		}
 		// BonusGameWin makes CoinManagerBG add the last collected multiplier.
 		EventManager.TriggerEvent (EventsInGame.BonusGameWin);
 	}

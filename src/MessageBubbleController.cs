@@ -150,12 +150,17 @@ public class MessageBubbleController : MonoBehaviour {
 				StartMessageActions (false);
 			}
 			// Pop is raised for half a second and then lowered. activeMessage is reset only after
-			// that, so new requests queue during the pop and are not lost.
+			// that, so new requests queue during the pop and are shown after it.
 			yield return new WaitForSeconds(1.0f);
 			messageBubbleAnimator.SetBool(pop_Hash, true );
 			yield return new WaitForSeconds(0.5f);
 			messageBubbleAnimator.SetBool(pop_Hash, false );
 			activeMessage = MessageID.None;
+			if(messagesQue.Count > 0) {
+				MessageID next = messagesQue[0];
+				messagesQue.RemoveAt( 0 );
+				StartCoroutine(ShowBubbleMesage(next));
+			}
 		} else{
 			messagesQue.Add(id);
 		}

@@ -86,7 +86,9 @@ public class MiniGameMultiplierController : GButton {
         {
             ps.Play();
         }
-		soapBuble.SetActive(false);
+		if(soapBuble != null){
+			soapBuble.SetActive(false);
+		}
         EventManager.TriggerEvent(EventsInGame.BonusGameWin);
         PlayMultiplierCollectedSound();
     }

@@ -8,15 +8,14 @@ public class SendParticleSystemToObject : MonoBehaviour {
 	GameObject curentSendingHearts;
 	
 	/// <summary>
-	/// Keeps only the latest instance, so a second call before the first arrives leaves the first
-	/// undestroyed.
+	/// Each instance is destroyed when it arrives, even if a later call has replaced the latest one.
 	/// </summary>
 	public void sendHeartsToFish(Vector3 startPos, Vector3 endPos, float time, float delayTime){
 		curentSendingHearts = Instantiate(sendingHeartsPrefab) as GameObject;
 		curentSendingHearts.transform.position = startPos;
 		SendObjectAtPositiopn script = curentSendingHearts.GetComponent<SendObjectAtPositiopn>();
 		script.StartMovment(startPos, endPos, time, delayTime);
-		script.fHasReacheFinalPos = DestroyCurentGameObj;
+		script.fHasReacheFinalPos = () => Destroy(script.gameObject);
 	}
 	
 	void DestroyCurentGameObj(){

@@ -12,9 +12,14 @@ namespace Tests
     /// </summary>
     public class BonusGameTests : HostTest
     {
-        BonusGamePayout EnterBonusGame(bool tutorialShown)
+        /// <summary>Opens the hunt; the board's prefab lacks the children at the paths given.</summary>
+        BonusGamePayout EnterBonusGame(bool tutorialShown, params string[] missingChildren)
         {
             OpenSlot();
+            foreach (string child in missingChildren)
+            {
+                GameSceneTransitions.Instance.bonusGamePrefab.transform.Find(child).name = "Missing";
+            }
             GameDataManager.persData.BonusSceneTutorialShown = tutorialShown;
             GReelsController.Instance.mReelsPayout.gameSymbolsID = PayoutTests.MiddleRow(REEL_BONUS1, REEL_BONUS1, REEL_BONUS1, REEL_9, REEL_10);
             GReelsController.Instance.EndSpin();
@@ -62,6 +67,17 @@ namespace Tests
             Assert.NotNull(Active("SpinButton"));
             Assert.Equal(credits + won, GameDataManager.GetTotalCredit());
             Assert.Contains("Bonus Game Win</size> / <size=2.5>" + won + " Coins", Host.Show());
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void StepsWithoutTheirBubblesStillCountTheWinAndEndTheHunt()
+        {
+            BonusGamePayout payout = EnterBonusGame(true, "Multiplier7/Bubble", "FinalMultiplier/SoapBubleFlickering");
+            Roll(6, 1);
+            Assert.Contains("text BonusTotalCoins: X" + payout.CurentSesionWinAmount, Host.Show());
+            Roll(6, 1, 19f);
+            Assert.Null(Active("BonusGame(Clone)"));
             Assert.Empty(Engine.Errors);
         }
 
