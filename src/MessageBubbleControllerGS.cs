@@ -64,6 +64,8 @@ public class MessageBubbleControllerGS : MonoBehaviour
 
 	void OnDisable()
 	{
+		// Disabling stops the bubble's coroutine, so no bubble is showing any more.
+		this.activeMessage = MessageID.None;
 		EventManager.StopListening(EventsInGame.MainMenuClosed, ShwoUnlockSceneMessage);
         EventManager.StopListening(EventsInGame.PromoteLevelEnded, ShwoUnlockSceneMessage);
 		EventManager.StopListening(EventsInGame.SpinHasEnded, SpinHasEnded);
@@ -114,9 +116,13 @@ public class MessageBubbleControllerGS : MonoBehaviour
                 this.messageBubbleAnimator.Play(this.showBubble_Hash);
 
                 string queuedMessage;
-                // A queued id with no text keeps the previous bubble's text instead of clearing
-                // it.
-                if (MessageBubbleControllerGS.bubbleMesages.TryGetValue(this.activeMessage, out queuedMessage))
+                // A queued unlock hint has its text built now; another queued id with no text
+                // keeps the previous bubble's text instead of clearing it.
+                if (this.activeMessage == MessageID.ReachLevelToUnlcokNextScene)
+                {
+                    message = "Reach Level " + ExperienceManager.Instance.getMaxLevelPerScene((int)ExperienceManager.Instance.ChosenFromMenuScene)+" to unlock "+((int)ExperienceManager.Instance.ChosenFromMenuScene==(int)GameScenes.TropicalFruitFrenzy?"Vacation House Slot!":"Under Water Slot!");
+                }
+                else if (MessageBubbleControllerGS.bubbleMesages.TryGetValue(this.activeMessage, out queuedMessage))
                 {
                     message = queuedMessage;
                 }

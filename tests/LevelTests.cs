@@ -45,6 +45,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AHintCutShortByTheMenuDoesNotKeepTheNextHintsFromShowing()
+        {
+            OpenSlot();
+            Host.Wait(5f);
+            GameDataManager.persData.TotalCredit = 10 * 15 + 5;
+            Host.Tap("BetPlusButton");
+            Host.Tap("MenuButton");
+            Host.Wait(2f);
+            Host.Tap("Level1Button");
+            Host.Wait(4f);
+            Assert.Contains("text messageText: Reach Level 10 to unlock Vacation House Slot!", Host.Show());
+        }
+
+        [Fact]
         public void EachSlotEarnsItsOwnExperience()
         {
             Start();
