@@ -114,7 +114,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheOtherGamesButtonOpensTheOtherGamesPageAndTheRateOfferIsNotGivenAfterIt()
+        public void TheOtherGamesButtonOpensTheOtherGamesPageAndTheRateOfferIsStillGivenAfterIt()
         {
             Start();
             Host.Wait(2f);
@@ -123,7 +123,7 @@ namespace Tests
             Host.Tap("RewardButtonMainMenu");
             Host.Wait(1f);
             Assert.NotNull(Active("RewardsInfoController"));
-            Assert.Null(Active("RewardsInfoRateButton"));
+            Assert.NotNull(Active("RewardsInfoRateButton"));
         }
 
         [Fact]
