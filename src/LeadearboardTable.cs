@@ -70,6 +70,12 @@ public class LeadearboardTable : MonoBehaviour, ITableViewDataSource
 
 	private uint _totalCount;
 
+	/// <summary>
+	/// The page request in flight, stopped by ResetList so a late answer for the board left cannot
+	/// replace the new board's rows.
+	/// </summary>
+	private Coroutine _pageRequest;
+
 	[Space(10f), SerializeField]
 	private GameObject leaderboardCanvas;
 
@@ -223,7 +229,7 @@ public class LeadearboardTable : MonoBehaviour, ITableViewDataSource
 		{
 			query = new global::Unity3dAzure.AppServices.CustomQuery("allTimeScore gt 0 ", "allTimeScore desc", 50u, this._skip, "id, username, allTimeScore ", MobileServiceSystemProperty.nil, false);
 		}
-		StartCoroutine(this._table.Query<Highscore>(query, new Action<global::Unity3dAzure.AppServices.IRestResponse<NestedResults<Highscore>>>(this.OnReadNestedResultsCompleted)));
+		this._pageRequest = StartCoroutine(this._table.Query<Highscore>(query, new Action<global::Unity3dAzure.AppServices.IRestResponse<NestedResults<Highscore>>>(this.OnReadNestedResultsCompleted)));
 	}
 
 	private void Query(global::Unity3dAzure.AppServices.CustomQuery query)
@@ -233,10 +239,14 @@ public class LeadearboardTable : MonoBehaviour, ITableViewDataSource
 
 	/// <summary>
 	/// Reloading at once empties the visible rows. The loading image stays until Update sees new
-	/// data.
+	/// data. A page request still in flight is stopped.
 	/// </summary>
 	private void ResetList()
 	{
+		if (this._pageRequest != null)
+		{
+			base.StopCoroutine(this._pageRequest);
+		}
 		this._skip = 0u;
 		this._scores = new List<Highscore>();
 		this._tableView.ReloadData();
