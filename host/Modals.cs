@@ -80,6 +80,7 @@ namespace Host
             daily.misteryRewardTimer = UIText(daily.gameObject, "MisteryRewardTimer");
             RateButtonMainMenu rate = Button<RateButtonMainMenu>(menu, "RateButtonMainMenu", 5f, 4f);
             Child(rate.gameObject, "Particles", typeof(ParticleSystem));
+            Set(rate, "isMainManuButton", true);
             AddMenuButtons(menu, Button<RewardButtonMainMenu>(menu, "RewardButtonMainMenu", 3f, 4f), rate, Button<OtherGamesButton>(menu, "OtherGamesButton", 1f, 4f));
             return modals;
         }

@@ -40,6 +40,11 @@ public class AdmobGame : Singleton<AdmobGame>
         EventManager.StopListening(EventsInGame.SceneFastLoadingFinished, ShowGameBanner);
         EventManager.StopListening(EventsInGame.StartSpinWheelOfFortune, ShowGameBanner);
         EventManager.StopListening(EventsInGame.DoubleGameEndedYouWon, HideGameBanner);
+        // The native banner outlives this object unless it is destroyed with it.
+        if (bannerViewGame != null)
+        {
+            bannerViewGame.Destroy();
+        }
     }
 
     void Start()

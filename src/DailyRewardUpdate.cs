@@ -46,8 +46,9 @@ public class DailyRewardUpdate : Singleton<DailyRewardUpdate>
             // Checks once per second; the first check comes a second after the loop starts.
             yield return new WaitForSeconds(1);
             // Rebuilds the current time without fractions of a second so differences are whole
-            // seconds.
-            currentSystemDate = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
+            // seconds; the clock is read once so all parts come from the same moment.
+            DateTime now = System.DateTime.Now;
+            currentSystemDate = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 
             ///daily reward time
             {

@@ -125,6 +125,7 @@ public class LeadearboardsButton : MonoBehaviour
 
     private void HideButton()
     {
+        CancelInvoke(nameof(ShowButton));
         gameObject.SetActive(false); 
     }
 
@@ -153,9 +154,9 @@ public class LeadearboardsButton : MonoBehaviour
 
     private void ShowModalAlert()
     {
-        // Remembers whether the button was visible so HideModalAlert brings it back only if the
-        // alert actually hid it.
-        activeBeforeModalAlert = gameObject.activeInHierarchy;
+        // Remembers whether the button was visible or about to show so HideModalAlert brings it
+        // back only if the alert actually hid it.
+        activeBeforeModalAlert = gameObject.activeInHierarchy || IsInvoking(nameof(ShowButton));
         HideButton();
     }
 

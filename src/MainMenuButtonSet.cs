@@ -100,6 +100,8 @@ public class MainMenuButtonSet : MonoBehaviour {
 
     public void MainMenuClosed()
     {
+        // Cancels a pending delayed enable so the closed menu's buttons stay off.
+        CancelInvoke();
         DisableAllButtonSets();
     }
 

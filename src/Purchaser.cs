@@ -255,6 +255,8 @@ public class Purchaser : Singleton<Purchaser>, IStoreListener
         {
             Debug.Log(string.Format("ProcessPurchase: FAIL. Unrecognized product: '{0}'", args.purchasedProduct.definition.id));
         }
+        // The purchase is over, so a later restore is not taken for it.
+        lastProductIdBought = string.Empty;
         // Return a flag indicating whether this product has completely been received, or if the application needs 
         // to be reminded of this purchase at next app launch. Use PurchaseProcessingResult.Pending when still 
         // saving purchased products to the cloud, and when that save is delayed. 
@@ -302,6 +304,7 @@ public class Purchaser : Singleton<Purchaser>, IStoreListener
         // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
         // this reason with the user to guide their troubleshooting actions.
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
+        lastProductIdBought = string.Empty;
     }
 
     public void RestorePurchases()

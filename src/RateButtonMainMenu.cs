@@ -17,7 +17,7 @@ public class RateButtonMainMenu : GButton
     /// </summary>
     private bool mStartHasBeenCalled = false;
 
-    bool isMainManuButton = false;
+    [SerializeField] bool isMainManuButton = false;
 
     void Awake()
     {

@@ -1,7 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): no network, no real ads.
 // A banner loads at once when LoadAd is called (raising OnAdLoaded; it never fails), is shown
-// after loading, as the real banner is, and Show/Hide toggle it. Each action is printed with the
-// prefix "[ads]".
+// after loading, as the real banner is, Show/Hide toggle it and Destroy removes it. Each action is
+// printed with the prefix "[ads]".
 using System;
 
 namespace GoogleMobileAds.Api
@@ -77,6 +77,11 @@ namespace GoogleMobileAds.Api
         public void Hide()
         {
             Console.WriteLine("[ads] banner hidden");
+        }
+
+        public void Destroy()
+        {
+            Console.WriteLine("[ads] banner destroyed");
         }
     }
 }
